@@ -1207,3 +1207,94 @@ public class RCC_CarSelectionExample : MonoBehaviour
         }
     }
 }
+
+/// <summary>
+/// Body meshes of one car, one per paint colour; each car keeps its own group type.
+/// </summary>
+[System.Serializable]
+public class _CarColorMeshes
+{
+    public Mesh WhiteColor;
+    public Mesh RedColor;
+    public Mesh BlackColor;
+    public Mesh BlueColor;
+    public Mesh GreenColor;
+    public Mesh LightBlueColor;
+    public Mesh YellowColor;
+}
+
+[System.Serializable]
+public class _CarDerbyMesh : _CarColorMeshes { }
+[System.Serializable]
+public class _CarMuscleMesh : _CarColorMeshes { }
+[System.Serializable]
+public class _CarMuscleSportsMesh : _CarColorMeshes { }
+[System.Serializable]
+public class _CarRalleyMesh : _CarColorMeshes { }
+[System.Serializable]
+public class _CarStockMesh : _CarColorMeshes { }
+[System.Serializable]
+public class _CarStreetMesh : _CarColorMeshes { }
+[System.Serializable]
+public class _CarSuperSportsMesh : _CarColorMeshes { }
+
+/// <summary>
+/// Garage panels; the first child of _Canvas is the screen shown on start.
+/// </summary>
+[System.Serializable]
+public class _CarSelectionPanels
+{
+    public GameObject _Canvas;
+    public GameObject pnl_MainScreen;
+    public GameObject pnl_ColorSelection;
+    public GameObject pnl_Upgrade;
+    public GameObject pnl_Message;
+    public GameObject pnl_PaintMessage;
+    public GameObject pnl_CarUnloked;
+    public GameObject pnl_ConfirmColorPurchase;
+}
+
+[System.Serializable]
+public class _CarSelectionButtons
+{
+    public GameObject Btn_Equip;
+    public GameObject btn_Upgrade;
+    public GameObject btn_UnlockedCar;
+    public GameObject btn_CarPurchaseOk;
+    public GameObject btn_ColorPurchaseOK;
+    /// <summary>
+    /// The colour button last pressed, set by FncChangeCarColor.
+    /// </summary>
+    public ColorButtonHandler ColorButtonHandler;
+}
+
+[System.Serializable]
+public class _CarSelctionImages
+{
+    public Image Img_Lock;
+    public Image Img_Diamand;
+    public Image img_Speed_Silder;
+    public Image img_Acceleration_Silder;
+    public Image[] SpeedPowerBack;
+    public Image[] AccelerationPowerBack;
+    public Sprite PowerUpgrade;
+    public Sprite PowerNotUpgrade;
+}
+
+[System.Serializable]
+public class _CarSelectionText
+{
+    public TMP_Text txtCarName;
+    public TMP_Text[] CarPurchaseAmount;
+    public TMP_Text txtSpeedUpgradeAmount;
+    public TMP_Text txtAccelerationUpgradeAmount;
+    public TMP_Text txtColorPurchaseAmount;
+    public TMP_Text[] txt_CoinAmount;
+    public TMP_Text[] txt_DiamandAmount;
+}
+
+[System.Serializable]
+public class _Animator
+{
+    public Animator HandAnim;
+}

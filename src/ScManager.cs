@@ -354,6 +354,10 @@ public class ScManager : GenericSingleton<ScManager>
     /// </summary>
     void FncheckWheelHitGround()
     {
+        ClsMyvariables.clsBooleans.Front_LeftWheelIsGrounded = ClsGetScripts.Script_RccCarControllerV3.FrontLeftWheelCollider.isGrounded;
+        ClsMyvariables.clsBooleans.Front_RightWheelIsGrounded = ClsGetScripts.Script_RccCarControllerV3.FrontRightWheelCollider.isGrounded;
+        ClsMyvariables.clsBooleans.Back_LeftWheelIsGrounded = ClsGetScripts.Script_RccCarControllerV3.RearLeftWheelCollider.isGrounded;
+        ClsMyvariables.clsBooleans.Back_RightWheelIsGrounded = ClsGetScripts.Script_RccCarControllerV3.RearRightWheelCollider.isGrounded;
         if (ClsMyvariables.clsBooleans.Front_RightWheelIsGrounded &&
                  ClsMyvariables.clsBooleans.Front_LeftWheelIsGrounded &&
                  ClsMyvariables.clsBooleans.Back_LeftWheelIsGrounded &&

@@ -44,12 +44,12 @@ public class SpawnHandler : GenericSingleton<SpawnHandler>
                 // current one, or to checkpoint zero at the start.
                 if (GetComponentInParent<CollidersHandler>().CurrentCollider != 0)
                 {
-                    ScManager.Instance.ClsGameObjects.PlayerCar.transform.position = new Vector3(
+                    ScManager.Instance.PlayerCarClone.transform.position = new Vector3(
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.x,
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.y,
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.z);
 
-                    ScManager.Instance.ClsGameObjects.PlayerCar.transform.rotation =
+                    ScManager.Instance.PlayerCarClone.transform.rotation =
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.rotation;
 
                     // Clearing both flags lets the wheel timer in ScManager count down again.
@@ -59,12 +59,12 @@ public class SpawnHandler : GenericSingleton<SpawnHandler>
 
                 if (GetComponentInParent<CollidersHandler>().CurrentCollider == 0)
                 {
-                    ScManager.Instance.ClsGameObjects.PlayerCar.transform.position = new Vector3(
+                    ScManager.Instance.PlayerCarClone.transform.position = new Vector3(
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.x,
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.y,
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.z);
 
-                    ScManager.Instance.ClsGameObjects.PlayerCar.transform.rotation =
+                    ScManager.Instance.PlayerCarClone.transform.rotation =
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.rotation;
 
                     ScManager.Instance.ClsMyvariables.clsBooleans.IsPlayerStuck = false;
