@@ -641,7 +641,8 @@ namespace UnityEngine
                     var a = colliders[i];
                     var b = colliders[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    if (a.transform.root == b.transform.root && a.GetComponentInParent<Rigidbody>() != null) continue;
+                    var body = a.GetComponentInParent<Rigidbody>();
+                    if (body != null && body == b.GetComponentInParent<Rigidbody>()) continue;
                     if (!bounds[i].Overlaps(bounds[j])) continue;
                     var key = a.id < b.id ? (a.id, b.id) : (b.id, a.id);
                     now.Add(key);
