@@ -48,6 +48,7 @@ static partial class Scenes
         audio.SoundAudioSource = Layout.Obj("SoundSource", root.transform, typeof(AudioSource)).GetComponent<AudioSource>();
         audio.MusicAudioSource = Layout.Obj("MusicSource", root.transform, typeof(AudioSource)).GetComponent<AudioSource>();
         audio.MusicAudioSource.clip = Layout.Clip("menu_music");
+        audio.MusicAudioSource.playOnAwake = false;
         audio.WinAudioSource = Layout.Obj("WinSource", root.transform, typeof(AudioSource)).GetComponent<AudioSource>();
         audio.ButtonClickMusic = Layout.Clip("button_click");
         audio.StarSound = Layout.Clip("star");

@@ -66,6 +66,17 @@ public class RaceTests : HostTest
         NoErrors();
     }
 
+    [Theory]
+    [InlineData(0f, false)]
+    [InlineData(0.5f, true)]
+    public void RaceMusic_PlaysUnlessMusicIsSavedAtZero(float music, bool plays)
+    {
+        PlayerPrefs.SetFloat("MusicSliderValue", music);
+        Race("Village");
+        Assert.Equal(plays, Show().Contains("race_music (play)"));
+        NoErrors();
+    }
+
     [Fact]
     public void Job18_CountdownWithSoundsThenCarReleasedAndPanelsShown()
     {

@@ -7,9 +7,6 @@ using UnityEngine.Events;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-
     [Serializable]
     public class PersistentCall
     {
@@ -29,10 +26,6 @@ namespace UnityEngine.Events
         public void AddPersistentListener(Object target, string methodName, object argument = null) =>
             m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
 
-        public int GetPersistentEventCount() => m_PersistentCalls.Count;
-        public string GetPersistentMethodName(int index) => m_PersistentCalls[index].methodName;
-        public Object GetPersistentTarget(int index) => m_PersistentCalls[index].target;
-
         protected void InvokePersistent(object eventValue, bool hasValue)
         {
             foreach (var call in m_PersistentCalls.ToArray())
@@ -48,40 +41,19 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
-
-        public void Invoke()
-        {
-            InvokePersistent(null, false);
-            foreach (var l in listeners.ToArray()) l();
-        }
+        public void Invoke() => InvokePersistent(null, false);
     }
 
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        [NonSerialized] List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
-
-        public void Invoke(T0 value)
-        {
-            InvokePersistent(value, true);
-            foreach (var l in listeners.ToArray()) l(value);
-        }
+        public void Invoke(T0 value) => InvokePersistent(value, true);
     }
 }
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
-    {
-        public Color color = Color.white;
-    }
+    public class Graphic : MonoBehaviour { }
 
     public class Image : Graphic
     {

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components: physics (Collider, BoxCollider, Rigidbody),
-// audio (AudioSource keeps what it played), Animator (bool parameters and one clip whose events
-// fire after their time), rendering (Camera, Canvas, Mesh, MeshFilter, Sprite, SpriteRenderer).
+// audio (AudioSource keeps what it played, plays on awake), Animator (bool parameters and one clip
+// whose events fire after their time), rendering (Camera, Canvas, Mesh, MeshFilter, Sprite,
+// SpriteRenderer).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,8 +76,18 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
+        public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
         public readonly List<string> Played = new List<string>();
+
+        /// <summary>A source set to play on awake starts its clip whenever it is switched on, and
+        /// stops when switched off.</summary>
+        void OnEnable()
+        {
+            if (playOnAwake && clip != null) Play();
+        }
+
+        void OnDisable() { isPlaying = false; }
 
         public void Play()
         {

@@ -418,9 +418,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
             invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(e => e.owner == (object)owner && e.method == method);
-
         static void RunInvokes()
         {
             foreach (var e in invokes.OrderBy(e => e.due).ToList())
@@ -493,7 +490,7 @@ namespace UnityEngine
         {
             for (var t = type; t != null && t != typeof(object) && !EngineBases.Contains(t); t = t.BaseType)
                 foreach (var f in t.GetFields(InstanceFields))
-                    if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
                         yield return f;
         }
 
@@ -570,7 +567,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(original.name, original.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
             copy.tag = original.tag;
-            copy.layer = original.layer;
             copy.activeSelfValue = original.activeSelfValue;
             map[original] = copy;
             map[original.transform] = copy.transform;

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float fixedDeltaTime => Engine.Step;
         public static float timeScale { get; set; } = 1;
         public static float time => (float)Engine.gameTime;
-        public static int frameCount => Engine.frameCount;
     }
 
     /// <summary>
@@ -67,7 +66,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Values[key] = value; dirty = true; }
         public static void SetFloat(string key, float value) { Values[key] = value; dirty = true; }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; dirty = true; }
-        public static void DeleteKey(string key) { Values.Remove(key); dirty = true; }
 
         public static void DeleteAll()
         {
@@ -170,10 +168,7 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool allowSceneActivation = true;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public int GetInstanceID() => id;
-
         static bool IsNull(Object o) => o is null || o.destroyed;
 
         /// <summary>A destroyed object compares equal to null, as in Unity.</summary>
@@ -32,7 +30,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object other) => other is Object o ? this == o : other is null && IsNull(this);
-        public override int GetHashCode() => GetInstanceID();
+        public override int GetHashCode() => id;
         public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null);
@@ -54,7 +52,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         public Transform transform { get; internal set; }
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
@@ -131,9 +128,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) =>
             Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-
-        /// <summary>Calls the named method on every script of this object that has it.</summary>
-        public void SendMessage(string methodName, object value = null) => Engine.SendMessage(this, methodName, value);
     }
 
     public class Component : Object
@@ -152,7 +146,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public bool CompareTag(string tag) => go.CompareTag(tag);
-        public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -170,8 +163,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled => m_Enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -180,7 +171,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 
@@ -194,7 +184,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -262,14 +251,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public int GetSiblingIndex() => parentTransform == null ? Math.Max(0, go.owner?.roots.IndexOf(go) ?? 0) : parentTransform.children.IndexOf(this);
 
-        public void SetSiblingIndex(int index)
-        {
-            var list = parentTransform != null ? parentTransform.children : null;
-            if (list == null) return;
-            list.Remove(this);
-            list.Insert(Math.Min(index, list.Count), this);
-        }
-
         public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
@@ -292,12 +273,6 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value);
         }
 
-        public Vector3 localEulerAngles
-        {
-            get => localRotation.eulerAngles;
-            set => localRotation = Quaternion.Euler(value);
-        }
-
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
         public Vector3 forward
@@ -311,8 +286,6 @@ namespace UnityEngine
             get => rotation * Vector3.right;
             set => rotation = Quaternion.FromToRotation(Vector3.right, value);
         }
-
-        public Vector3 up => rotation * Vector3.up;
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
@@ -329,8 +302,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(localRotation) * (p - localPosition);
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
-
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
     }
