@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,9 @@ public abstract class HostTest : IDisposable
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
     protected static void NoErrors() => Assert.Empty(Engine.Errors);
+
+    /// <summary>Whether an object of that name is switched on in the loaded scene.</summary>
+    protected static bool Shown(string name) => Engine.AllObjects().Any(g => g.name == name && g.activeInHierarchy);
 
     public void Dispose()
     {

@@ -28,9 +28,6 @@ public class MenuTests : HostTest
 
     static string Scene => Engine.ActiveScene.name;
 
-    static bool Shown(string name) =>
-        Engine.AllObjects().Any(g => g.name == name && g.activeInHierarchy);
-
     [Fact]
     public void Start_ShowsMenuWithCoinsDiamondsGarageCarAndMusic()
     {

@@ -42,7 +42,6 @@ public class RaceTests : HostTest
     static ScManager Sc => Find<ScManager>();
     static GameObject Car => Sc.PlayerCarClone;
     static GameObject Named(string name) => Engine.AllObjects().First(g => g.name == name);
-    static bool Shown(string name) => Engine.AllObjects().Any(g => g.name == name && g.activeInHierarchy);
     static Vector3 At(string name) => Named(name).transform.position;
     static string Text(string name) => Named(name).GetComponent<TMP_Text>().text;
     static int Count(string screen, string pattern) => Regex.Matches(screen, pattern).Count;

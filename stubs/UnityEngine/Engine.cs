@@ -21,7 +21,6 @@ namespace UnityEngine
             public int buildIndex;
             internal readonly List<GameObject> roots = new List<GameObject>();
             internal bool live;
-            public IEnumerable<GameObject> Roots => roots.ToList();
         }
 
         sealed class InvokeEntry
@@ -47,13 +46,12 @@ namespace UnityEngine
 
         /// <summary>Exceptions thrown by scripts; they are printed and the frame goes on, as in Unity.</summary>
         public static readonly List<string> Errors = new List<string>();
-        /// <summary>What Debug.Log printed and the addresses Application.OpenURL was given.</summary>
-        public static readonly List<string> Log = new List<string>();
+        /// <summary>The addresses Application.OpenURL was given since the host last showed them.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         /// <summary>The GUI labels drawn in the last frame.</summary>
         public static readonly List<string> GuiLabels = new List<string>();
         public static bool QuitRequested;
-        /// <summary>Printed lines go to this writer as well as to the lists above.</summary>
+        /// <summary>Where logs, errors and opened addresses are printed.</summary>
         public static System.IO.TextWriter Output = Console.Out;
 
         public static SceneData ActiveScene => active;
@@ -81,7 +79,6 @@ namespace UnityEngine
             AudioListener.pause = false;
             Input.mouseDown = false;
             Errors.Clear();
-            Log.Clear();
             OpenedUrls.Clear();
             GuiLabels.Clear();
             QuitRequested = false;

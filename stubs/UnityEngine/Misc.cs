@@ -100,11 +100,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Engine.Log.Add(Convert.ToString(message, CultureInfo.InvariantCulture));
-            Engine.Output.WriteLine("log: " + message);
-        }
+        public static void Log(object message) => Engine.Output.WriteLine("log: " + message);
 
         public static void LogError(object message) => Log(message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
