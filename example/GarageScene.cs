@@ -15,7 +15,7 @@ static partial class Scenes
 
     /// <summary>Each car: the controller with its speed and torque, the body mesh at child 0 of
     /// child 0 (starting White), a solid collider tagged PlayerCollider, four wheels and a
-    /// switched-off lap timer.</summary>
+    /// switched-off lap timer and a position label.</summary>
     public static void BuildCarPrefabs()
     {
         var names = (EnumCarNames[])System.Enum.GetValues(typeof(EnumCarNames));
@@ -47,6 +47,7 @@ static partial class Scenes
             var collider = Layout.Obj("Collider", car.transform);
             collider.tag = "PlayerCollider";
             Layout.Box(collider, new Vector3(2, 1.5f, 4), false);
+            PositionLabel(car);
 
             controller.FrontLeftWheelCollider = Wheel("Wheel_FL", car, new Vector3(-0.9f, 0, 1.4f));
             controller.FrontRightWheelCollider = Wheel("Wheel_FR", car, new Vector3(0.9f, 0, 1.4f));

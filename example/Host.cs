@@ -53,6 +53,7 @@ public static class Host
             case "show": Engine.Output.Write(Show()); break;
             case "scene" when words.Length == 2:
                 if (Array.IndexOf(SceneNames, words[1]) < 0) { Say("no scene " + words[1]); break; }
+                Time.timeScale = 1;
                 Engine.LoadScene(words[1]);
                 Engine.Frame();
                 break;
@@ -113,13 +114,14 @@ public static class Host
 
     static GameObject Named(string name) => Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
-    /// <summary>A car moves only while its controller is on and its body is not kinematic.</summary>
+    /// <summary>A car moves only while its controller is on, a player's car only while it can be
+    /// controlled, and only while its body is not kinematic.</summary>
     static bool CanMove(GameObject car)
     {
-        var ai = car.GetComponent<RCC_AICarController>();
-        Behaviour controller = ai != null ? ai : car.GetComponent<RCC_CarControllerV3>();
+        var player = car.GetComponent<RCC_CarControllerV3>();
+        Behaviour controller = player != null ? player : car.GetComponent<RCC_AICarController>();
         var body = car.GetComponent<Rigidbody>();
-        return (controller == null || controller.enabled) && (body == null || !body.isKinematic);
+        return (controller == null || controller.enabled) && (player == null || player.canControl) && (body == null || !body.isKinematic);
     }
 
     /// <summary>Moves the car in a straight line at a steady speed to the target, frame by frame.</summary>
@@ -157,8 +159,9 @@ public static class Host
 
     #region Screen
 
-    /// <summary>The screen as text: scene, active panels, texts, images, sliders, buttons, meshes,
-    /// GUI labels, what audio played and the addresses opened since the last look.</summary>
+    /// <summary>The screen as text: scene, active panels, texts, images, sliders, buttons, meshes and
+    /// sprites with their place and turn, a scale other than 1, GUI labels, what audio played, a
+    /// volume other than 1 and the addresses opened since the last look.</summary>
     public static string Show()
     {
         var sb = new StringBuilder();
@@ -166,9 +169,12 @@ public static class Host
         foreach (var root in Engine.AllObjects().Where(g => g.transform.parent == null))
             Describe(root, 0, sb);
         foreach (var label in Engine.GuiLabels) sb.AppendLine("gui: " + label.Trim());
-        var played = Engine.AllObjects().SelectMany(g => g.GetComponents<AudioSource>()).SelectMany(a => a.Played).ToList();
-        foreach (var a in Engine.AllObjects().SelectMany(g => g.GetComponents<AudioSource>())) a.Played.Clear();
+        var sources = Engine.AllObjects().SelectMany(g => g.GetComponents<AudioSource>()).ToList();
+        var played = sources.SelectMany(a => a.Played).ToList();
+        foreach (var a in sources) a.Played.Clear();
         if (played.Count > 0) sb.AppendLine("audio: " + string.Join(", ", played));
+        foreach (var a in sources.Where(a => a.volume != 1))
+            sb.AppendLine("volume: " + a.gameObject.name + " " + a.volume.ToString("0.00", CultureInfo.InvariantCulture));
         if (AudioListener.pause) sb.AppendLine("audio paused");
         foreach (var url in Engine.OpenedUrls) sb.AppendLine("opened: " + url);
         Engine.OpenedUrls.Clear();
@@ -181,6 +187,7 @@ public static class Host
         var canvas = g.GetComponent<Canvas>();
         if (canvas != null && !canvas.enabled) return;
         string line = Line(g);
+        if (line != null && g.transform.localScale != Vector3.one) line += " scale " + Format(g.transform.localScale, "0.00");
         if (line != null) sb.Append(' ', depth * 2).AppendLine(line);
         foreach (Transform child in g.transform)
             Describe(child.gameObject, line != null ? depth + 1 : depth, sb);
@@ -204,12 +211,24 @@ public static class Host
             return "[image] " + g.name + (image.sprite != null ? " sprite=" + image.sprite.name : "") +
                 (image.fillAmount != 1 ? " fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "");
         var sprite = g.GetComponent<SpriteRenderer>();
-        if (sprite != null) return "[sprite] " + g.name + (sprite.sprite != null ? " sprite=" + sprite.sprite.name : "");
+        if (sprite != null) return "[sprite] " + g.name + (sprite.sprite != null ? " sprite=" + sprite.sprite.name : "") + Place(g.transform);
         var mesh = g.GetComponent<MeshFilter>();
-        if (mesh != null) return "[mesh] " + g.name + (mesh.mesh != null ? " mesh=" + mesh.mesh.name : "");
+        if (mesh != null) return "[mesh] " + g.name + (mesh.mesh != null ? " mesh=" + mesh.mesh.name : "") + Place(g.transform);
         if (g.name.StartsWith("pnl_", StringComparison.OrdinalIgnoreCase)) return "[panel] " + g.name;
         return null;
     }
+
+    /// <summary>World position and rotation (Euler angles in whole degrees).</summary>
+    static string Place(Transform t)
+    {
+        var turn = t.eulerAngles;
+        return " at " + Format(t.position, "0.##") + " turn " + Format(new Vector3(Whole(turn.x), Whole(turn.y), Whole(turn.z)), "0");
+    }
+
+    static float Whole(float degrees) => (float)Math.Round(degrees) % 360;
+
+    static string Format(Vector3 v, string format) =>
+        "(" + string.Join(", ", new[] { v.x, v.y, v.z }.Select(f => ((float)Math.Round(f, 2) + 0f).ToString(format, CultureInfo.InvariantCulture))) + ")";
 
     #endregion
 }

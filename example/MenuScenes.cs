@@ -140,6 +140,7 @@ static partial class Scenes
         p.pnl_Paused = Layout.Panel("pnl_Paused", hidden);
         UiButton("Btn_Resume", p.pnl_Paused.transform, ui);
         UiButton("Btn_MainMenu", p.pnl_Paused.transform, ui);
+        Layout.Wire(Layout.Button("Btn_Restart", p.pnl_Paused.transform, ui, "FncRestartGame"), ui, "FnOnClickButton");
 
         p.pnl_Message = Layout.Panel("pnl_Message", hidden);
         Layout.Tmp("txt_Message", p.pnl_Message.transform);
@@ -153,7 +154,7 @@ static partial class Scenes
         // The main menu.
         p.pnl_MainManu = Layout.Panel("pnl_MainManu", screens);
         var menu = p.pnl_MainManu.transform;
-        var title = Layout.Tmp("txt_GameName", menu, "Rally Racing");
+        var title = Layout.Tmp("txt_GameName", menu, "Game Name");
         var pulse = title.gameObject.AddComponent<UIAnimations>();
         pulse.isNameText = true;
         pulse.MessageRectTransform = (RectTransform)title.transform;
@@ -298,9 +299,7 @@ static partial class Scenes
         windmill.GetComponent<MC_AutoRotate>().rotation = new Vector3(0f, 0f, 90f);
 
         var canvas = Layout.Obj("SceneCanvas", null, typeof(RectTransform), typeof(Canvas));
-        var reload = Layout.Button("Btn_Reload", canvas.transform);
-        var test = reload.gameObject.AddComponent<Test>();
-        Layout.Wire(reload, test, "FncLoad");
+        Layout.Button("Btn_Reload", canvas.transform, Layout.Obj("SceneReload", null, typeof(Test)).GetComponent<Test>(), "FncLoad");
     }
 
     #endregion

@@ -121,7 +121,6 @@ static partial class Scenes
         rps.isLap = true;
         rps.numbersOfLaps = laps;
         rps.positionLabels = new[] { Layout.Sprite("label_1st"), Layout.Sprite("label_2nd"), Layout.Sprite("label_3rd"), Layout.Sprite("label_4th") };
-        Place("PositionLabel", t, new Vector3(0, 6, 0), typeof(PositionLabelController));
 
         // The AI cars' waypoints: the corners, then the finish point.
         waypoints = Layout.Obj("Waypoints", t).AddComponent<RCC_AIWaypointsContainer>();
@@ -156,7 +155,8 @@ static partial class Scenes
     }
 
     /// <summary>An AI car of a track: its controller off until the race starts, a lap timer, its
-    /// racer name, lap counting by the track's waypoints and a collider that is not the player's.
+    /// racer name, lap counting by the track's waypoints, a collider that is not the player's and
+    /// a position label.
     /// The waypoints are the track prefab's own, which lie where the spawned track puts them.</summary>
     static GameObject AiCar(EnumEnviromentName track, int number, RCC_AIWaypointsContainer waypoints)
     {
@@ -169,6 +169,7 @@ static partial class Scenes
         laps.nextWaypointPassRadius = 3;
         Layout.Obj("Body", car.transform, typeof(MeshFilter)).GetComponent<MeshFilter>().mesh = Layout.Mesh("ai_car_" + number);
         Layout.Box(Layout.Obj("Collider", car.transform), new Vector3(2, 1.5f, 4), false);
+        PositionLabel(car);
         return car;
     }
 
@@ -215,6 +216,10 @@ static partial class Scenes
         objects._GamePlayMusic.clip = Layout.Clip("race_music");
         Layout.Obj("FramePerSecond", null, typeof(FramePerSecond));
     }
+
+    /// <summary>The sprite over a racing car that shows its rank.</summary>
+    public static void PositionLabel(GameObject car) =>
+        Layout.Obj("PositionLabel", car.transform, typeof(PositionLabelController)).transform.localPosition = new Vector3(0, 3, 0);
 
     /// <summary>Puts the car's four wheels on the ground or lifts them off.</summary>
     public static void SetWheelsGrounded(GameObject car, bool grounded)

@@ -26,7 +26,9 @@ public class FinishPoint : MonoBehaviour
             if (IsFinishPoint)
             {
                 if (col.gameObject.GetComponentInParent<AiDataHandler>())
+                {
                     StartCoroutine(FncIncrement(col));
+                }
                 // Before the last lap the player's name is added to PositionHolders on each pass.
                 if (GenericSingleton<ScManager>.Instance.ClsMyvariables.Currentlap != GenericSingleton<ScManager>.Instance.ClsMyvariables.TotalLaps)
                 {

@@ -255,10 +255,10 @@ public class ScManager : GenericSingleton<ScManager>
         if (PlayerPrefs.GetString("SelectionMode") == ModeSelection.CareerMode.ToString())
         {
             // A finish in the top three (position 1 to 3) unlocks the mission after the stored
-            // ButtonId.
+            // ButtonId; missions already unlocked stay unlocked.
             if (ClsMyvariables.PlayerPosition <= 3)
             {
-                PlayerPrefs.SetInt("MissionUnlocked", PlayerPrefs.GetInt("ButtonId") + 1);
+                PlayerPrefs.SetInt("MissionUnlocked", Mathf.Max(PlayerPrefs.GetInt("MissionUnlocked"), PlayerPrefs.GetInt("ButtonId") + 1));
             }
             UiManager.Instance.FncShowResultPanel();
             // Continue button is shown only for a top-three finish, matching the unlock rule
@@ -569,12 +569,12 @@ public class ScManager : GenericSingleton<ScManager>
     {
         if (UiManager.Instance.ClsBooleans.IsGameStart)
         {
+            // The clear time adds frame time in every mode once the race starts; the clock shows
+            // only in time-trial mode.
+            ClsEnviroments.EnvClearTime += Time.deltaTime;
             if (PlayerPrefs.GetString("SelectionMode") == ModeSelection.TimeTrail.ToString())
             {
                 ClsEnviroments.TimeShow.transform.gameObject.SetActive(true);
-                // The clock adds frame time only in time-trial mode and only after the race
-                // starts.
-                ClsEnviroments.EnvClearTime += Time.deltaTime;
                 ClsEnviroments.TimeShow.text = ConvertToWatchTime(ClsEnviroments.EnvClearTime);
             }
         }

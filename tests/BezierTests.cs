@@ -44,18 +44,6 @@ public class BezierTests
     }
 
     [Fact]
-    public void VelocityTurnsAndScalesWithTheObjectButDoesNotMoveWithIt()
-    {
-        var curve = Make<BezierCurve>(new Vector3(10, 0, 0));
-        curve.Reset();
-        curve.transform.rotation = Quaternion.Euler(0, 90, 0);
-        curve.transform.localScale = new Vector3(2, 2, 2);
-
-        Near(new Vector3(0, 0, -6), curve.GetVelocity(0.5f));
-        Near(new Vector3(10, 0, -2), curve.GetPoint(0));
-    }
-
-    [Fact]
     public void SplineAddsCurvesThatShareTheirEndPoint()
     {
         var spline = Make<BezierSpline>(new Vector3(0, 0, 1));

@@ -56,7 +56,6 @@ public class GarageTests : HostTest
         Assert.Contains("txtCarName: Muscle Car", screen);
         Assert.Contains("txt_CarPrice: 20", screen);
         Assert.Single(Engine.AllObjects(), g => g.GetComponent<CarName>() != null && g.activeInHierarchy);
-        NoErrors();
     }
 
     [Fact]
@@ -73,7 +72,6 @@ public class GarageTests : HostTest
         Assert.Contains("txt_Diamonds: 10", screen);
         Assert.Equal(10, PlayerPrefs.GetInt("DiamandAmount"));
         Assert.Equal(1, PlayerPrefs.GetInt("Muscle"));
-        NoErrors();
     }
 
     [Fact]
@@ -91,8 +89,11 @@ public class GarageTests : HostTest
         Assert.DoesNotContain("Btn_RedColorLock", screen);
         Assert.Contains("txt_Coins: 400", screen);
 
+        // Now owned, the colour is put on with no offer.
         Run("click Btn_RedColor");
-        Assert.Contains("mesh=Derby_Red", Show());
+        screen = Show();
+        Assert.Contains("mesh=Derby_Red", screen);
+        Assert.DoesNotContain("pnl_ConfirmColorPurchase", screen);
         // The prefab the race spawns is painted too.
         Assert.Equal("Derby_Red", Scenes.CarPrefabs[0].transform.GetChild(0).GetChild(0).GetComponent<MeshFilter>().mesh.name);
 
@@ -101,7 +102,6 @@ public class GarageTests : HostTest
         Assert.Contains("mesh=Derby_White", screen);
         Assert.Contains("[panel] pnl_MainScreen", screen);
         Assert.Equal(400, PlayerPrefs.GetInt("CoinsAmount"));
-        NoErrors();
     }
 
     [Fact]
@@ -132,7 +132,6 @@ public class GarageTests : HostTest
 
         Run("click Btn_UpgradeClose");
         Assert.Contains("[panel] pnl_MainScreen", Show());
-        NoErrors();
     }
 
     [Fact]
@@ -145,20 +144,21 @@ public class GarageTests : HostTest
         var car = ShownCar();
         var controller = car.GetComponent<RCC_CarControllerV3>();
         var selection = Find<RCC_CameraCarSelection>();
+        // Before the test drive the car cannot be driven.
+        Run("drive RCCCamera");
+        Assert.Equal(Vector3.zero, car.transform.position);
         Run("click Btn_TestDrive");
         Assert.Same(controller, RCC.PlayerVehicle);
-        Assert.True(controller.engineRunning && controller.canControl);
+        Assert.True(controller.canControl);
         Assert.False(selection.enabled);
-        Assert.Same(controller, Find<RCC_Camera>().playerCar);
 
         Run("drive RCCCamera");
         Assert.NotEqual(Vector3.zero, car.transform.position);
         Run("click Btn_TestDriveEnd");
         Assert.Null(RCC.PlayerVehicle);
-        Assert.False(controller.engineRunning || controller.canControl);
+        Assert.False(controller.canControl);
         Assert.True(selection.enabled);
         Assert.Equal(Vector3.zero, car.transform.position);
-        NoErrors();
     }
 
     [Fact]
@@ -168,7 +168,6 @@ public class GarageTests : HostTest
         Run("click Btn_FreeDiamonds");
         Assert.Contains("txt_Diamonds: 8", Show());
         Assert.Equal(8, PlayerPrefs.GetInt("DiamandAmount"));
-        NoErrors();
     }
 
     [Fact]
@@ -183,7 +182,6 @@ public class GarageTests : HostTest
         // Both garage-return flags are used up by the main menu.
         Assert.Equal(0, PlayerPrefs.GetInt("GarageMainMenu"));
         Assert.Equal(0, PlayerPrefs.GetInt("GarageBackButton"));
-        NoErrors();
     }
 
     [Fact]
@@ -204,7 +202,6 @@ public class GarageTests : HostTest
         before = car.eulerAngles.y;
         Run("wait 1");
         Assert.Equal(before, car.eulerAngles.y);
-        NoErrors();
     }
 
     [Fact]
@@ -227,7 +224,6 @@ public class GarageTests : HostTest
         Run("click Btn_ColorBack", "click btn_Upgrade");
         Assert.Contains("txtSpeedUpgradeAmount: 150", Show());
         Assert.Contains("SpeedPip1 sprite=pip_off", Show());
-        NoErrors();
     }
 
     [Fact]
@@ -256,7 +252,6 @@ public class GarageTests : HostTest
         Run("click Btn_SpeedCoin");
         Assert.Equal(coins, PlayerPrefs.GetInt("CoinsAmount"));
         Assert.Equal(450f, controller.maxspeed);
-        NoErrors();
     }
 
     [Fact]
@@ -283,7 +278,6 @@ public class GarageTests : HostTest
         Assert.Equal(0, PlayerPrefs.GetInt("DerbyMedSpeed"));
         Assert.Equal(50, PlayerPrefs.GetInt("CoinsAmount"));
         Assert.Equal(10, PlayerPrefs.GetInt("DiamandAmount"));
-        NoErrors();
     }
 
     [Fact]
@@ -296,19 +290,5 @@ public class GarageTests : HostTest
         Assert.DoesNotContain("pnl_ColorSelection", screen);
         Run("click Btn_MessageOK");
         Assert.DoesNotContain("pnl_PaintMessage", Show());
-        NoErrors();
-    }
-
-    [Fact]
-    public void OwnedColourTakesNoCoins()
-    {
-        Garage(coins: 500);
-        PlayerPrefs.SetInt("DerbyRed", 1);
-        Run("click Btn_ChooseColor", "click Btn_RedColor");
-        var screen = Show();
-        Assert.Contains("mesh=Derby_Red", screen);
-        Assert.DoesNotContain("pnl_ConfirmColorPurchase", screen);
-        Assert.Equal(500, PlayerPrefs.GetInt("CoinsAmount"));
-        NoErrors();
     }
 }

@@ -8,7 +8,8 @@ using Xunit;
 
 /// <summary>
 /// Base of the tests that play the game through the host: saved progress goes to a file of the
-/// test's own, the random picks are seeded, and what the game prints is kept.
+/// test's own, the random picks are seeded, and what the game prints is kept. A test fails when a
+/// script threw an error, as the engine prints it.
 /// </summary>
 public abstract class HostTest : IDisposable
 {
@@ -36,8 +37,6 @@ public abstract class HostTest : IDisposable
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-    protected static void NoErrors() => Assert.Empty(Engine.Errors);
-
     /// <summary>Whether an object of that name is switched on in the loaded scene.</summary>
     protected static bool Shown(string name) => Engine.AllObjects().Any(g => g.name == name && g.activeInHierarchy);
 
@@ -45,5 +44,6 @@ public abstract class HostTest : IDisposable
     {
         Engine.Output = Console.Out;
         if (File.Exists(prefsFile)) File.Delete(prefsFile);
+        Assert.DoesNotContain(Output.ToString().Split('\n'), line => line.StartsWith("error: "));
     }
 }

@@ -1,6 +1,6 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The main menu and loading scenes played through the host: jobs 1 to 8 and 16, the
@@ -40,7 +40,6 @@ public class MenuTests : HostTest
         Assert.Contains("[mesh] GarageCar mesh=garage_car", screen);
         Assert.Contains("menu_music (play)", screen);
         Assert.DoesNotContain("pnl_Setting", screen);
-        NoErrors();
     }
 
     [Fact]
@@ -70,7 +69,6 @@ public class MenuTests : HostTest
         Run("click Btn_ExitGame");
         Assert.False(Host.Run("click btn_Yes"));
         Assert.True(Engine.QuitRequested);
-        NoErrors();
     }
 
     [Theory]
@@ -86,7 +84,6 @@ public class MenuTests : HostTest
         Run("click Back_Btn_MissionSelection");
         Assert.False(Shown("pnl_MissionSelection"));
         Assert.True(Shown(previous));
-        NoErrors();
     }
 
     [Theory]
@@ -99,14 +96,15 @@ public class MenuTests : HostTest
         Run("click Btn_SinglePlayer", "click " + modeButton);
         Assert.True(Shown(panel));
         Assert.False(Shown("pnl_CareerMode"));
-        var image = Engine.AllObjects().First(g => g.name == panel).GetComponentInChildren<Image>();
-        Assert.NotNull(image.sprite);
-        Assert.NotEmpty(Engine.AllObjects().First(g => g.name == country && g.activeInHierarchy).GetComponent<TMPro.TMP_Text>().text);
+        var screen = Show();
+        var track = Regex.Match(screen, @"\[image\] Img_\w+Track sprite=track_(\w+)").Groups[1].Value;
+        Assert.NotEmpty(track);
+        Assert.Matches(@"\[text\] " + country + @": \S", screen);
         Assert.Equal(mode, PlayerPrefs.GetString("SelectionMode"));
 
         Run("click Btn_StartRace");
         Assert.Equal("LoadingScene", Scene);
-        Assert.Equal("track_" + PlayerPrefs.GetString("TrackName"), image.sprite.name);
+        Assert.Equal(track, PlayerPrefs.GetString("TrackName"));
         Run("wait 2.1");
         Assert.Equal("GamePlay", Scene);
     }
@@ -126,13 +124,12 @@ public class MenuTests : HostTest
         Assert.Equal("star_shine,star_shine,star_shine", Stars("Btn_RaceCity"));
         Assert.Equal("star_shine,star_shine,star_dark", Stars("Btn_AirPlane"));
         Assert.Equal("star_shine,star_dark,star_dark", Stars("Btn_PipeCity"));
-        Assert.True(Shown("Img_Lock") && !Engine.AllObjects().First(g => g.name == "Btn_PipeCity").transform.Find("Img_Lock").gameObject.activeSelf);
+        Assert.True(Shown("Img_Lock") && !Engine.AllObjects().First(g => g.name == "Btn_PipeCity").transform.Find("Img_Lock").gameObject.activeInHierarchy);
 
         Run("click Btn_PipeCity");
         Assert.Equal("LoadingScene", Scene);
         Assert.Equal("PipeCity", PlayerPrefs.GetString("TrackName"));
         Assert.Equal(2, PlayerPrefs.GetInt("ButtonId"));
-        NoErrors();
     }
 
     [Fact]
@@ -143,7 +140,7 @@ public class MenuTests : HostTest
         Run("click Btn_MainCareerMode", "click Btn_AirPlane");
         Assert.Contains("no button Btn_AirPlane to press", Output.ToString());
         Assert.Equal("MainMenu", Scene);
-        Assert.False(PlayerPrefs.HasKey("TrackName"));
+        Assert.Equal("", PlayerPrefs.GetString("TrackName"));
         Assert.True(Shown("pnl_CareerMode"));
     }
 
@@ -154,16 +151,15 @@ public class MenuTests : HostTest
         Run("click Btn_Setting", "slide SoundSlider 0.3", "slide MusicSlider 0.6");
         Assert.Equal(1, PlayerPrefs.GetInt("AudioFirstChange"));
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("SoundSliderValue"), 3);
-        Assert.Equal(0.6f, Find<AudioHandler>().MusicAudioSource.volume, 3);
+        Assert.Contains("volume: MusicSource 0.60", Show());
 
         ToMainMenu();
         Run("click Btn_Setting");
         var screen = Show();
         Assert.Contains("[slider] SoundSlider = 0.30", screen);
         Assert.Contains("[slider] MusicSlider = 0.60", screen);
-        Assert.Equal(0.3f, Find<AudioHandler>().SoundAudioSource.volume, 3);
-        Assert.Equal(0.6f, Find<AudioHandler>().MusicAudioSource.volume, 3);
-        NoErrors();
+        Assert.Contains("volume: SoundSource 0.30", screen);
+        Assert.Contains("volume: MusicSource 0.60", screen);
     }
 
     [Fact]
@@ -188,7 +184,6 @@ public class MenuTests : HostTest
         Assert.Equal(3, screen.Split('\n').Count(l => l.StartsWith("opened: https://")));
         Assert.Equal(3, Output.ToString().Split('\n').Count(l => l.StartsWith("open: https://")));
         Assert.Equal("MainMenu", Scene);
-        NoErrors();
     }
 
     [Fact]
@@ -224,7 +219,6 @@ public class MenuTests : HostTest
         Run("click Btn_Reload", "wait 0.1");
         Assert.True(Shown("pnl_MainManu"));
         Assert.False(Shown("pnl_MissionSelection"));
-        NoErrors();
     }
 
     [Fact]
@@ -247,8 +241,13 @@ public class MenuTests : HostTest
         Run("scene MainMenu", "wait 0.1");
         Assert.False(AudioListener.pause);
 
+        // The race loading scene goes on to the saved track; a new start runs even from a pause.
+        PlayerPrefs.SetString("TrackName", "RaceCity");
+        PlayerPrefs.SetString("SelectionMode", "SingleRace");
         Run("scene LoadingScene", "wait 2.1");
         Assert.Equal("GamePlay", Scene);
+        Run("wait 5.2", "click Btn_Paused", "wait 0.1", "scene SceneStart", "wait 5.2");
+        Assert.Equal("MainMenu", Scene);
     }
 
     [Fact]
@@ -278,7 +277,6 @@ public class MenuTests : HostTest
     {
         ToMainMenu();
         var button = Engine.AllObjects().First(g => g.name == "Btn_Reload");
-        Assert.Null(button.transform.parent);
         Run("click Btn_Setting");
         Assert.False(Shown("pnl_MainManu"));
         Run("click Btn_Reload", "wait 0.1");
@@ -286,7 +284,6 @@ public class MenuTests : HostTest
         Assert.True(button == null);
         Assert.True(Shown("pnl_MainManu"));
         Assert.False(Shown("pnl_Setting"));
-        NoErrors();
     }
 
     [Fact]

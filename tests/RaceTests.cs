@@ -62,7 +62,6 @@ public class RaceTests : HostTest
         Assert.False(Car.GetComponent<RCC_CarControllerV3>().enabled);
         Assert.True(Shown("IntroCamera"));
         Assert.False(Sc.ClsRcc_Data.RCC_Canvas.enabled);
-        NoErrors();
     }
 
     [Theory]
@@ -73,7 +72,6 @@ public class RaceTests : HostTest
         PlayerPrefs.SetFloat("MusicSliderValue", music);
         Race("Village");
         Assert.Equal(plays, Show().Contains("race_music (play)"));
-        NoErrors();
     }
 
     [Fact]
@@ -101,7 +99,6 @@ public class RaceTests : HostTest
         Run("wait 2");
         Assert.True(Shown("Img_LapCount") && Shown("Img_PlayerPosition"));
         Assert.False(Shown("pnl_text"));
-        NoErrors();
     }
 
     [Fact]
@@ -121,7 +118,6 @@ public class RaceTests : HostTest
         Assert.Equal("0 / 2", Text("txt_lapCountAmount"));
         Run("drive FinishPoint");
         Assert.Equal("1 / 2", Text("txt_lapCountAmount"));
-        NoErrors();
     }
 
     [Fact]
@@ -140,7 +136,6 @@ public class RaceTests : HostTest
         // Lifted past the second checkpoint: back to its spawn point.
         Run("drive Checkpoint3", "lift", "wait 1", "land");
         Assert.Equal(At("SpawnPoint2"), Car.transform.position);
-        NoErrors();
     }
 
     [Fact]
@@ -152,7 +147,6 @@ public class RaceTests : HostTest
         Assert.Contains("[text] txt_PlayerPosition: 2ND", Show());
         Run("drive Checkpoint2", "drive Checkpoint3");
         Assert.Contains("[text] txt_PlayerPosition: 1ST", Show());
-        NoErrors();
     }
 
     [Theory]
@@ -161,7 +155,8 @@ public class RaceTests : HostTest
     public void Job22_FirstPlaceResultsPerMode(string mode)
     {
         bool career = mode == "CareerMode";
-        Race("AirPlane", mode, 0, ("ButtonId", 1));
+        // PipeCity, after AirPlane, is already open.
+        Race("AirPlane", mode, 0, ("ButtonId", 1), ("MissionUnlocked", 3));
         ToGo();
         Lap();
         Assert.False(Shown("pnl_result"));
@@ -173,10 +168,14 @@ public class RaceTests : HostTest
         Assert.Equal(3, Count(screen, @"Img_Star\d sprite=star_shine"));
         Assert.Contains("[text] txt_CoinsRewarded: 50", screen);
         Assert.Equal((50, 10), (PlayerPrefs.GetInt("CoinsAmount"), PlayerPrefs.GetInt("DiamandAmount")));
+        // The clear time counts in every mode, and a first one is the best.
+        int time = int.Parse(Regex.Match(screen, @"txt_TimeComplete: (-?\d+)").Groups[1].Value);
+        Assert.InRange(time, 10, 20);
+        Assert.Equal(time, PlayerPrefs.GetInt("BestScore"));
         Assert.Equal(career, Shown("Btn_CarrerContinue"));
-        Assert.Equal(career ? 2 : 0, PlayerPrefs.GetInt("MissionUnlocked"));
+        Assert.Equal(3, PlayerPrefs.GetInt("MissionUnlocked"));
         Assert.Equal(career ? 3 : 0, PlayerPrefs.GetInt("AirPlaneGetStars"));
-        Assert.False(Car.activeSelf || Sc.ClsRcc_Data.RCC_Canvas.enabled);
+        Assert.False(Car.activeInHierarchy || Sc.ClsRcc_Data.RCC_Canvas.enabled);
         if (career)
         {
             // Job 8: continue opens the career missions on the main menu.
@@ -184,7 +183,6 @@ public class RaceTests : HostTest
             Assert.Equal("MainMenu", Engine.ActiveScene.name);
             Assert.True(Shown("pnl_CareerMode"));
         }
-        NoErrors();
     }
 
     [Fact]
@@ -200,7 +198,6 @@ public class RaceTests : HostTest
         Assert.Equal("14", Text("txt_TimeComplete"));
         Assert.Equal("14", Text("txt_BestScore"));
         Assert.Equal(14, PlayerPrefs.GetInt("BestScore"));
-        NoErrors();
     }
 
     [Fact]
@@ -225,10 +222,13 @@ public class RaceTests : HostTest
         Assert.False(Shown("pnl_result"));
         Assert.True(Car.GetComponent<Rigidbody>().isKinematic);
         Assert.Contains("[text] txt_BestTime: Best time: 0:00:00", Show());
+        Run("wait 2.1", "click Btn_Paused", "wait 0.1", "click Btn_Restart");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Shown("pnl_Paused"));
+        Assert.True(Car.GetComponent<Rigidbody>().isKinematic);
         Run("wait 2.1", "click Btn_Paused", "wait 0.1", "click Btn_MainMenu");
         Assert.Equal("LoadingMainMenu", Engine.ActiveScene.name);
         Assert.Equal(1, Time.timeScale);
-        NoErrors();
     }
 
     [Fact]
@@ -242,7 +242,6 @@ public class RaceTests : HostTest
         Assert.Matches(@"\[text\] txt_BestTime: Best time: 0:1\d:\d\d", screen);
         Assert.Matches(@"\[text\] txt_TotalTime: Total time: 0:1\d:\d\d", screen);
         Assert.Contains("[text] txt_RacingCars: 0 " + Car.name + "\n1 AiCar", screen);
-        NoErrors();
     }
 
     [Fact]
@@ -257,7 +256,6 @@ public class RaceTests : HostTest
         // It passed the finish point at the start and at the end of its lap.
         Assert.Equal(2, rival.GetComponent<AiDataHandler>().CountPassingLap);
         Assert.Equal(0, Named(Rival2).GetComponent<LapHandler>().lap);
-        NoErrors();
     }
 
     [Fact]
@@ -271,7 +269,6 @@ public class RaceTests : HostTest
         Run("drive Checkpoint2", "wait 1");
         Assert.True(cone.GetComponent<Rigidbody>().velocity.x >= 10);
         Assert.True(cone.position.x > At("Checkpoint2").x + 10);
-        NoErrors();
     }
 
     [Fact]
@@ -280,7 +277,6 @@ public class RaceTests : HostTest
         Race("RaceCity");
         Run("wait 1");
         Assert.Contains("gui: FPS : 50", Show());
-        NoErrors();
     }
 
     [Fact]
@@ -290,18 +286,19 @@ public class RaceTests : HostTest
         var rotor = Named("HeliRotor").transform;
         float before = rotor.eulerAngles.y;
         Run("wait 0.1");
-        Assert.Equal(75, Mathf.Abs(rotor.eulerAngles.y - before), 2);
-        NoErrors();
+        Assert.Equal(75, System.Math.Abs(rotor.eulerAngles.y - before), 2);
     }
 
     [Fact]
     public void Job33_PositionLabelSprite()
     {
         Race("RaceCity");
-        Run("wait 0.1");
-        Find<PositionLabelController>().setNewSprite(Find<RoadPositionSystem>().positionLabels[1]);
-        Assert.Contains("[sprite] PositionLabel sprite=label_2nd", Show());
-        NoErrors();
+        ToGo();
+        string PlayerLabel() => Regex.Match(Show(), @"mesh=Derby_White.*\n\[sprite\] PositionLabel sprite=(\w+)").Groups[1].Value;
+        Run("drive " + Rival1 + " Waypoint1", "drive " + Rival1 + " Waypoint2", "drive Checkpoint1");
+        Assert.Equal("label_2nd", PlayerLabel());
+        Run("drive Checkpoint2", "drive Checkpoint3");
+        Assert.Equal("label_1st", PlayerLabel());
     }
 
     [Fact]
@@ -315,13 +312,12 @@ public class RaceTests : HostTest
         Run("drive Checkpoint2", "drive Checkpoint3", "drive Checkpoint4", "drive FinishPoint", "wait 2.1");
         Assert.Equal("1 / 2", Text("txt_lapCountAmount"));
         Assert.Equal(0, checkpoints.CurrentCollider);
-        Assert.Equal(new[] { true, false, false, true }, checkpoints.DetectColliders.Select(c => c.activeSelf));
+        Assert.Equal(new[] { true, false, false, true }, checkpoints.DetectColliders.Select(c => c.activeInHierarchy));
         Assert.False(Shown("pnl_result"));
         Lap();
         Run("wait 2.1");
         Assert.Equal("2 / 2", Text("txt_lapCountAmount"));
         Assert.True(Shown("pnl_result"));
-        NoErrors();
     }
 
     [Fact]
@@ -337,7 +333,6 @@ public class RaceTests : HostTest
         Assert.Equal(grid, Car.transform.position);
         Run("wait 0.2");
         Assert.Equal(At("SpawnPoint1"), Car.transform.position);
-        NoErrors();
     }
 
     [Fact]
@@ -353,7 +348,6 @@ public class RaceTests : HostTest
         Assert.Equal(new[] { Rival1, Car.name, Rival2 }, Find<RoadPositionSystem>().GetPositionsList().Take(3));
         Run("drive " + Rival2 + " Waypoint3", "drive " + Rival2 + " Waypoint4");
         Assert.Equal("3RD", Text("txt_PlayerPosition"));
-        NoErrors();
     }
 
     [Theory]
@@ -376,7 +370,6 @@ public class RaceTests : HostTest
         Assert.Equal(stars, PlayerPrefs.GetInt("AirPlaneGetStars"));
         Assert.Equal(unlocked, PlayerPrefs.GetInt("MissionUnlocked"));
         Assert.Equal(place <= 3, Shown("Btn_CarrerContinue"));
-        NoErrors();
     }
 
     [Theory]
@@ -391,6 +384,5 @@ public class RaceTests : HostTest
         Assert.Equal("11", Text("txt_TimeComplete"));
         Assert.Equal(after.ToString(), Text("txt_BestScore"));
         Assert.Equal(after, PlayerPrefs.GetInt("BestScore"));
-        NoErrors();
     }
 }

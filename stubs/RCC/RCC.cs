@@ -4,10 +4,10 @@ using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour
 {
-    public float maxspeed = 220;
-    public float engineTorque = 2000;
+    public float maxspeed;
+    public float engineTorque;
     public bool canControl = true;
-    public bool engineRunning;
+    internal bool engineRunning;
     public RCC_WheelCollider FrontLeftWheelCollider;
     public RCC_WheelCollider FrontRightWheelCollider;
     public RCC_WheelCollider RearLeftWheelCollider;

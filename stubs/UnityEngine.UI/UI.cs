@@ -8,7 +8,7 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     [Serializable]
-    public class PersistentCall
+    class PersistentCall
     {
         public Object target;
         public string methodName;
@@ -85,8 +85,6 @@ namespace UnityEngine.UI
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
-        public float minValue = 0;
-        public float maxValue = 1;
         [SerializeField] float m_Value;
         public SliderEvent onValueChanged = new SliderEvent();
 
@@ -95,14 +93,14 @@ namespace UnityEngine.UI
             get => m_Value;
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp01(value);
                 if (m_Value == v) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);
             }
         }
 
-        public void SetValueWithoutNotify(float input) => m_Value = Mathf.Clamp(input, minValue, maxValue);
+        public void SetValueWithoutNotify(float input) => m_Value = Mathf.Clamp01(input);
     }
 
     public class InputField : Selectable

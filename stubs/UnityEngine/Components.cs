@@ -8,11 +8,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public struct Bounds
+    struct Bounds
     {
-        public Vector3 min, max;
+        internal Vector3 min, max;
 
-        public bool Overlaps(Bounds other) =>
+        internal bool Overlaps(Bounds other) =>
             min.x <= other.max.x && max.x >= other.min.x &&
             min.y <= other.max.y && max.y >= other.min.y &&
             min.z <= other.max.z && max.z >= other.min.z;
@@ -22,7 +22,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public bool enabled = true;
-        public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
 
         /// <summary>The world box around the collider's turned and scaled corners.</summary>
@@ -31,7 +30,7 @@ namespace UnityEngine
             var b = new Bounds { min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = new Vector3(float.MinValue, float.MinValue, float.MinValue) };
             for (int i = 0; i < 8; i++)
             {
-                var corner = center + new Vector3((i & 1) == 0 ? -size.x / 2 : size.x / 2, (i & 2) == 0 ? -size.y / 2 : size.y / 2, (i & 4) == 0 ? -size.z / 2 : size.z / 2);
+                var corner = new Vector3((i & 1) == 0 ? -size.x / 2 : size.x / 2, (i & 2) == 0 ? -size.y / 2 : size.y / 2, (i & 4) == 0 ? -size.z / 2 : size.z / 2);
                 var p = transform.TransformPoint(corner);
                 b.min = new Vector3(Math.Min(b.min.x, p.x), Math.Min(b.min.y, p.y), Math.Min(b.min.z, p.z));
                 b.max = new Vector3(Math.Max(b.max.x, p.x), Math.Max(b.max.y, p.y), Math.Max(b.max.z, p.z));
@@ -42,26 +41,17 @@ namespace UnityEngine
 
     public class BoxCollider : Collider { }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Acceleration }
 
     /// <summary>Moves by its velocity each fixed step unless kinematic; no gravity, no contacts.</summary>
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public float mass = 1;
         public Vector3 velocity = Vector3.zero;
         public Vector3 angularVelocity = Vector3.zero;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-        }
+        /// <summary>An acceleration for one fixed step, whatever the body's mass.</summary>
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += force * Time.fixedDeltaTime;
 
         public void ResetInertiaTensor() { }
     }
@@ -77,25 +67,17 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool playOnAwake = true;
-        public bool isPlaying { get; private set; }
         public readonly List<string> Played = new List<string>();
 
-        /// <summary>A source set to play on awake starts its clip whenever it is switched on, and
-        /// stops when switched off.</summary>
+        /// <summary>A source set to play on awake starts its clip whenever it is switched on.</summary>
         void OnEnable()
         {
             if (playOnAwake && clip != null) Play();
         }
 
-        void OnDisable() { isPlaying = false; }
+        public void Play() => Played.Add((clip != null ? clip.name : "") + " (play)");
 
-        public void Play()
-        {
-            isPlaying = true;
-            Played.Add((clip != null ? clip.name : "") + " (play)");
-        }
-
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip oneShot) => Played.Add(oneShot != null ? oneShot.name : "");
     }
@@ -114,13 +96,12 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        public float length;
         public List<AnimationEvent> events = new List<AnimationEvent>();
 
         /// <summary>A clip of the given length whose event calls the method at its end.</summary>
         public static AnimationClip WithEndEvent(string name, float length, string functionName, object parameter = null)
         {
-            var clip = new AnimationClip { name = name, length = length };
+            var clip = new AnimationClip { name = name };
             clip.events.Add(new AnimationEvent { time = length, functionName = functionName, parameter = parameter });
             return clip;
         }
@@ -140,8 +121,6 @@ namespace UnityEngine
             trueBools.Remove(name);
             if (value) trueBools.Add(name);
         }
-
-        public bool GetBool(string name) => trueBools.Contains(name);
 
         void OnEnable()
         {
@@ -183,17 +162,12 @@ namespace UnityEngine
         public static Sprite Create(string name) => new Sprite { name = name };
     }
 
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-    }
-
     public class MeshFilter : Component
     {
         public Mesh mesh;
     }
 
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Sprite sprite;
     }

@@ -18,7 +18,7 @@ namespace UnityEngine
         public sealed class SceneData
         {
             public string name;
-            public int buildIndex;
+            internal int buildIndex;
             internal readonly List<GameObject> roots = new List<GameObject>();
             internal bool live;
         }
@@ -32,26 +32,24 @@ namespace UnityEngine
         }
 
         static readonly List<(string name, Action build)> registered = new List<(string, Action)>();
-        static SceneData active, building, dontDestroy = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 };
+        static SceneData active, building;
         static int prefabMode, suppress;
         static object pendingScene;
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly HashSet<(int, int)> touching = new HashSet<(int, int)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static double gameTime;
         internal static int frameCount;
 
-        /// <summary>Exceptions thrown by scripts; they are printed and the frame goes on, as in Unity.</summary>
-        public static readonly List<string> Errors = new List<string>();
         /// <summary>The addresses Application.OpenURL was given since the host last showed them.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         /// <summary>The GUI labels drawn in the last frame.</summary>
         public static readonly List<string> GuiLabels = new List<string>();
         public static bool QuitRequested;
-        /// <summary>Where logs, errors and opened addresses are printed.</summary>
+        /// <summary>Where logs, opened addresses and the exceptions thrown by scripts are printed; the
+        /// frame goes on after an exception, as in Unity.</summary>
         public static System.IO.TextWriter Output = Console.Out;
 
         public static SceneData ActiveScene => active;
@@ -66,19 +64,16 @@ namespace UnityEngine
             foreach (var g in AllObjects()) MarkDestroyed(g);
             registered.Clear();
             active = building = null;
-            dontDestroy = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 };
             prefabMode = suppress = 0;
             pendingScene = null;
             invokes.Clear();
             coroutines.Clear();
-            pendingDestroy.Clear();
             touching.Clear();
             gameTime = 0;
             frameCount = 0;
             Time.timeScale = 1;
             AudioListener.pause = false;
             Input.mouseDown = false;
-            Errors.Clear();
             OpenedUrls.Clear();
             GuiLabels.Clear();
             QuitRequested = false;
@@ -107,7 +102,7 @@ namespace UnityEngine
         }
 
         /// <summary>One frame: Start, FixedUpdate and triggers, Update, Invoke, coroutines, animation
-        /// events, OnGUI, then destroys and a pending scene switch.</summary>
+        /// events, OnGUI, then a pending scene switch.</summary>
         public static void Frame()
         {
             Time.deltaTime = Step * Time.timeScale;
@@ -140,8 +135,6 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (var o in pendingDestroy.ToList()) DestroyNow(o);
-            pendingDestroy.Clear();
             PlayerPrefs.Save();
             if (pendingScene != null)
             {
@@ -160,7 +153,7 @@ namespace UnityEngine
             if (index < 0) throw new ArgumentException("unknown scene " + name);
             if (active != null)
             {
-                foreach (var root in active.roots.ToList()) DestroyNow(root);
+                foreach (var root in active.roots.ToList()) DestroyRoot(root);
                 invokes.RemoveAll(e => e.owner.destroyed);
                 coroutines.RemoveAll(c => c.owner.destroyed);
             }
@@ -170,21 +163,10 @@ namespace UnityEngine
             finally { building = null; }
             active.live = true;
             foreach (var root in active.roots.ToList())
-                if (root.activeSelf) Activate(root);
+                if (root.activeSelfValue) Activate(root);
         }
 
-        internal static void DontDestroyOnLoad(Object target)
-        {
-            var g = target is Component c ? c.gameObject : target as GameObject;
-            if (g == null) return;
-            var root = g.transform.root.gameObject;
-            root.owner?.roots.Remove(root);
-            root.owner = dontDestroy;
-            dontDestroy.live = true;
-            dontDestroy.roots.Add(root);
-        }
-
-        /// <summary>Every object of the loaded scene and of DontDestroyOnLoad, parents first.</summary>
+        /// <summary>Every object of the loaded scene, parents first.</summary>
         public static List<GameObject> AllObjects()
         {
             var list = new List<GameObject>();
@@ -195,7 +177,6 @@ namespace UnityEngine
                 foreach (var t in g.transform.children.ToList()) Walk(t.gameObject);
             }
             if (active != null) foreach (var r in active.roots.ToList()) Walk(r);
-            foreach (var r in dontDestroy.roots.ToList()) Walk(r);
             return list;
         }
 
@@ -265,7 +246,7 @@ namespace UnityEngine
                 }
             }
             foreach (var t in g.transform.children.ToList())
-                if (t.gameObject.activeSelf) Activate(t.gameObject);
+                if (t.gameObject.activeSelfValue) Activate(t.gameObject);
         }
 
         static void Deactivate(GameObject g)
@@ -280,7 +261,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour m) StopCoroutines(m, null);
             }
             foreach (var t in g.transform.children.ToList())
-                if (t.gameObject.activeSelf) Deactivate(t.gameObject);
+                if (t.gameObject.activeSelfValue) Deactivate(t.gameObject);
         }
 
         internal static void ActiveChanged(GameObject g, bool nowActive)
@@ -319,32 +300,13 @@ namespace UnityEngine
             }
         }
 
-        internal static void Destroy(Object obj)
+        /// <summary>A scene's root object goes with its scene: its scripts are disabled first.</summary>
+        static void DestroyRoot(GameObject g)
         {
-            if (obj != null && !pendingDestroy.Contains(obj)) pendingDestroy.Add(obj);
-        }
-
-        static void DestroyNow(Object obj)
-        {
-            if (obj is GameObject g)
-            {
-                if (g.destroyed) return;
-                if (g.activeInHierarchy && Live(g)) Deactivate(g);
-                if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
-                else g.owner?.roots.Remove(g);
-                MarkDestroyed(g);
-            }
-            else if (obj is Component c && !c.destroyed)
-            {
-                if (c is Behaviour b && b.enableSent)
-                {
-                    b.enableSent = false;
-                    Call(b, "OnDisable");
-                }
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
-            else if (obj != null) obj.destroyed = true;
+            if (g.destroyed) return;
+            if (g.activeInHierarchy && Live(g)) Deactivate(g);
+            g.owner?.roots.Remove(g);
+            MarkDestroyed(g);
         }
 
         static void MarkDestroyed(GameObject g)
@@ -393,11 +355,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Report(string error)
-        {
-            Errors.Add(error);
-            Output.WriteLine("error: " + error);
-        }
+        internal static void Report(string error) => Output.WriteLine("error: " + error);
 
         internal static void SendMessage(GameObject g, string name, object value)
         {
@@ -412,8 +370,7 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate) =>
             invokes.Add(new InvokeEntry { owner = owner, method = method, due = gameTime + time, rate = rate });
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
+        internal static void CancelInvoke(MonoBehaviour owner) => invokes.RemoveAll(e => e.owner == (object)owner);
 
         static void RunInvokes()
         {
@@ -609,7 +566,7 @@ namespace UnityEngine
                         CopyFields(from, pair.Value, map, 0);
             }
             finally { suppress--; }
-            if (copy.activeSelf && Live(copy)) Activate(copy);
+            if (copy.activeSelfValue && Live(copy)) Activate(copy);
             return (T)map[original];
         }
 

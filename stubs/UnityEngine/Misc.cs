@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; } = Engine.Step;
         public static float fixedDeltaTime => Engine.Step;
         public static float timeScale { get; set; } = 1;
-        public static float time => (float)Engine.gameTime;
     }
 
     /// <summary>
@@ -24,7 +23,7 @@ namespace UnityEngine
         static Dictionary<string, object> values;
         static bool dirty;
 
-        public static string FilePath
+        static string FilePath
         {
             get
             {
@@ -61,18 +60,10 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void SetInt(string key, int value) { Values[key] = value; dirty = true; }
         public static void SetFloat(string key, float value) { Values[key] = value; dirty = true; }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; dirty = true; }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            dirty = true;
-            Save();
-        }
 
         /// <summary>Forgets what is in memory, so the next read comes from the file.</summary>
         public static void Reload()
@@ -135,13 +126,12 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public class GUIStyle
@@ -164,10 +154,10 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    public class AsyncOperation : YieldInstruction { }
+    public class AsyncOperation { }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
+    class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
@@ -188,7 +178,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0;
+        internal Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 }

@@ -37,10 +37,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Engine.Clone(original, position, rotation);
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj);
-        public static void DontDestroyOnLoad(Object target) => Engine.DontDestroyOnLoad(target);
-
-        /// <summary>Only active objects of the loaded scene and of DontDestroyOnLoad are seen.</summary>
+        /// <summary>Only active objects of the loaded scene are seen.</summary>
         public static T FindObjectOfType<T>() where T : Object => Engine.Find<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.Find<T>().ToArray();
     }
@@ -52,8 +49,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         public Transform transform { get; internal set; }
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -70,7 +65,6 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         internal Engine.SceneData OwnerScene => transform.root.gameObject.owner;
-        public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -96,7 +90,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+        internal Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 
         public T GetComponentInParent<T>()
@@ -108,8 +102,6 @@ namespace UnityEngine
             }
             return default;
         }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -137,15 +129,10 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public bool CompareTag(string tag) => go.CompareTag(tag);
+        public T GetComponentInChildren<T>() => go.GetComponentsInChildren<T>().FirstOrDefault();
     }
 
     public class Behaviour : Component
@@ -169,8 +156,7 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+        public void CancelInvoke() => Engine.CancelInvoke(this);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 
@@ -198,9 +184,7 @@ namespace UnityEngine
         internal int resumeFrame;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -211,7 +195,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
         public Vector3 localPosition = Vector3.zero;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
         public Transform parent
@@ -267,13 +251,9 @@ namespace UnityEngine
             set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
-        public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+        internal Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
         public Vector3 forward
         {

@@ -165,6 +165,9 @@ namespace Velnotia.PositionSystem
                     // Only cars carrying CarName report their rank, with 0 as the leader.
                     if (cars[i].GetComponent<CarName>())
                         GenericSingleton<ScManager>.Instance.FncGetPlayerPosition(i);
+                    // A car carrying a position label shows the sprite of its rank.
+                    if (cars[i].GetComponentInChildren<PositionLabelController>())
+                        cars[i].GetComponentInChildren<PositionLabelController>().setNewSprite(positionLabels[i]);
                 }
             }
             else
