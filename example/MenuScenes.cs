@@ -134,13 +134,12 @@ static partial class Scenes
         ui.Btn_CarrerContinue = UiButton("Btn_CarrerContinue", result, ui).gameObject;
         ui.Btn_CarrerContinue.SetActive(false);
         UiButton("Btn_Home", result, ui);
-        var restart = Layout.Button("Btn_Restart", result, ui, "FncRestartGame");
-        Layout.Wire(restart, ui, "FnOnClickButton");
+        RestartButton(result, ui);
 
         p.pnl_Paused = Layout.Panel("pnl_Paused", hidden);
         UiButton("Btn_Resume", p.pnl_Paused.transform, ui);
         UiButton("Btn_MainMenu", p.pnl_Paused.transform, ui);
-        Layout.Wire(Layout.Button("Btn_Restart", p.pnl_Paused.transform, ui, "FncRestartGame"), ui, "FnOnClickButton");
+        RestartButton(p.pnl_Paused.transform, ui);
 
         p.pnl_Message = Layout.Panel("pnl_Message", hidden);
         Layout.Tmp("txt_Message", p.pnl_Message.transform);
@@ -251,6 +250,10 @@ static partial class Scenes
         var button = Layout.Button(name, parent, ui, "FnOnClickButton");
         return Layout.Wire(button, ui, "FncUiButtonsHandler", Layout.Self);
     }
+
+    /// <summary>The restart button of the results and pause panels: the restart, then the click sound.</summary>
+    static Button RestartButton(Transform parent, UiManager ui) =>
+        Layout.Wire(Layout.Button("Btn_Restart", parent, ui, "FncRestartGame"), ui, "FnOnClickButton");
 
     #endregion
 

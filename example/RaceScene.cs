@@ -218,7 +218,7 @@ static partial class Scenes
     }
 
     /// <summary>The sprite over a racing car that shows its rank.</summary>
-    public static void PositionLabel(GameObject car) =>
+    static void PositionLabel(GameObject car) =>
         Layout.Obj("PositionLabel", car.transform, typeof(PositionLabelController)).transform.localPosition = new Vector3(0, 3, 0);
 
     /// <summary>Puts the car's four wheels on the ground or lifts them off.</summary>

@@ -172,7 +172,6 @@ namespace UnityEngine
             var list = new List<GameObject>();
             void Walk(GameObject g)
             {
-                if (g.destroyed) return;
                 list.Add(g);
                 foreach (var t in g.transform.children.ToList()) Walk(t.gameObject);
             }
@@ -187,7 +186,7 @@ namespace UnityEngine
                 if (!g.activeInHierarchy) continue;
                 if (g is T asT) { yield return asT; continue; }
                 foreach (var c in g.components.ToList())
-                    if (!c.destroyed && c is T t) yield return t;
+                    if (c is T t) yield return t;
             }
         }
 
@@ -202,7 +201,7 @@ namespace UnityEngine
             foreach (var g in AllObjects())
             {
                 foreach (var c in g.components.ToList())
-                    if (c is T b && !b.destroyed && b.m_Enabled && b.started && g.activeInHierarchy) action(b);
+                    if (c is T b && b.m_Enabled && b.started && g.activeInHierarchy) action(b);
             }
         }
 
@@ -217,7 +216,7 @@ namespace UnityEngine
                     if (!g.activeInHierarchy) continue;
                     foreach (var c in g.components.ToList())
                     {
-                        if (c is Behaviour b && !b.destroyed && b.awoken && b.m_Enabled && !b.started && g.activeInHierarchy)
+                        if (c is Behaviour b && b.awoken && b.m_Enabled && !b.started && g.activeInHierarchy)
                         {
                             b.started = true;
                             again = true;
@@ -230,10 +229,10 @@ namespace UnityEngine
 
         static void Activate(GameObject g)
         {
-            if (!g.activeInHierarchy || g.destroyed) return;
+            if (!g.activeInHierarchy) return;
             foreach (var c in g.components.ToList())
             {
-                if (!(c is Behaviour b) || b.destroyed || !g.activeInHierarchy) continue;
+                if (!(c is Behaviour b) || !g.activeInHierarchy) continue;
                 if (!b.awoken)
                 {
                     b.awoken = true;
@@ -303,9 +302,7 @@ namespace UnityEngine
         /// <summary>A scene's root object goes with its scene: its scripts are disabled first.</summary>
         static void DestroyRoot(GameObject g)
         {
-            if (g.destroyed) return;
             if (g.activeInHierarchy && Live(g)) Deactivate(g);
-            g.owner?.roots.Remove(g);
             MarkDestroyed(g);
         }
 
@@ -360,7 +357,7 @@ namespace UnityEngine
         internal static void SendMessage(GameObject g, string name, object value)
         {
             foreach (var c in g.components.ToList())
-                if (c is MonoBehaviour && !c.destroyed)
+                if (c is MonoBehaviour)
                 {
                     if (value != null && FindMethod(c.GetType(), name, 1) != null) Call(c, name, value);
                     else Call(c, name);
@@ -377,7 +374,6 @@ namespace UnityEngine
             foreach (var e in invokes.OrderBy(e => e.due).ToList())
             {
                 if (!invokes.Contains(e)) continue;
-                if (e.owner.destroyed) { invokes.Remove(e); continue; }
                 if (e.due > gameTime + 1e-6) continue;
                 if (e.rate > 0) e.due += e.rate;
                 else invokes.Remove(e);
@@ -426,7 +422,6 @@ namespace UnityEngine
             foreach (var c in coroutines.ToList())
             {
                 if (c.stopped || !coroutines.Contains(c)) continue;
-                if (c.owner.destroyed) { coroutines.Remove(c); continue; }
                 if (frameCount >= c.resumeFrame && gameTime + 1e-6 >= c.resumeAt) Resume(c);
             }
         }
@@ -529,7 +524,7 @@ namespace UnityEngine
             copy.transform.localScale = original.transform.localScale;
             foreach (var c in original.components)
             {
-                if (c is Transform || c.destroyed) continue;
+                if (c is Transform) continue;
                 var cc = (Component)Activator.CreateInstance(c.GetType(), true);
                 cc.go = copy;
                 if (c is Behaviour b) ((Behaviour)cc).m_Enabled = b.m_Enabled;
@@ -610,9 +605,9 @@ namespace UnityEngine
         /// <summary>Trigger messages reach every script on the object, enabled or not, as in Unity.</summary>
         static void TriggerMessage(Collider self, Collider other, string message)
         {
-            if (self.destroyed || other.destroyed || !self.gameObject.activeInHierarchy) return;
+            if (!self.gameObject.activeInHierarchy) return;
             foreach (var c in self.gameObject.components.ToList())
-                if (c is MonoBehaviour && !c.destroyed) Call(c, message, other);
+                if (c is MonoBehaviour) Call(c, message, other);
         }
 
         #endregion
