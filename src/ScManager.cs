@@ -343,9 +343,12 @@ public class ScManager : GenericSingleton<ScManager>
     }
     public void FnCheckEnvrionmentStars(int Position)
     {
-        // The key joins the track enum name with a suffix, so each track keeps its own finishing
-        // place.
-        PlayerPrefs.SetInt(EnumSelectedEnvironment + "StarID", Position);
+        // The key joins the track enum name with a suffix, so each track keeps its own best
+        // (lowest) finishing place; a worse place later leaves it.
+        if (PlayerPrefs.GetInt(EnumSelectedEnvironment + "StarID") == 0 || Position < PlayerPrefs.GetInt(EnumSelectedEnvironment + "StarID"))
+        {
+            PlayerPrefs.SetInt(EnumSelectedEnvironment + "StarID", Position);
+        }
         FncCheckGetStars();
     }
 

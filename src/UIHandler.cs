@@ -37,11 +37,11 @@ public class UIHandler : MonoBehaviour {
             numberOfCompletedLaps.text = string.Empty;
         }
 
-        // Rebuilt every frame from the current ranking; index 0 is the leading car.
+        // Rebuilt every frame from the current ranking; the leading car is listed as 1.
         listOfRacingCars.text = string.Empty;
         string[] positions = pSystem.GetPositionsList();
         for (int i = 0; i < positions.Length; i++) {
-            listOfRacingCars.text += i + " " + positions[i] + "\n";
+            listOfRacingCars.text += (i + 1) + " " + positions[i] + "\n";
         }
     }
 }

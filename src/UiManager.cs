@@ -50,10 +50,11 @@ public class UiManager : GenericSingleton<UiManager>
             ClsPanles.pnl_MainManu.SetActive(false);
             ClsPanles.GarageCar.SetActive(false);
             PlayerPrefs.SetInt("ClickBtnContinue", 0);
+            return;
         }
              
-        // This runs after the continue check, and it reads the garage return flags written by
-        // Btn_MainGarage and Btn_ModeGarage.
+        // This runs when the continue check did not open the career panel, and it reads the
+        // garage return flags written by Btn_MainGarage and Btn_ModeGarage.
         FncScenePreviousButton();  
         
     }
@@ -276,12 +277,12 @@ public class UiManager : GenericSingleton<UiManager>
             // and 10 diamonds.
             case 1:
                 ClsImages.Img_FinalPlayerPosition.sprite = ClsImages.Sprite_PlayerPositions[0];
+                // The length of the int array sets how many star sounds play, 0.2 seconds
+                // apart. Its contents are never read.
+                StartCoroutine(StartSound(new int[3]));
                 for (int i = 0; i <ClsImages.Stars.Length; i++)
                 {
                     ClsImages.Stars[i].transform.GetChild(0).gameObject.SetActive(true);
-                    // The length of the int array sets how many star sounds play, 0.2 seconds
-                    // apart. Its contents are never read.
-                    StartCoroutine(StartSound(new int[3]));
                     ClsImages.Stars[i].sprite = ClsImages.img_ShineSpriteStars;
                     Animator AnimateStar = ClsImages.Stars[i].GetComponent<Animator>();
                     AnimateStar.SetBool("IsAnimate", true);
@@ -315,11 +316,11 @@ public class UiManager : GenericSingleton<UiManager>
                     ClsImages.img_Cup.enabled = true;
                 }
                 ClsImages.img_Cup.sprite = ClsImages.Sprite_LossCup;
+                StartCoroutine(StartSound(new int [2]));
                 for (int i = 0; i < ClsImages.Stars.Length; i++)
                 {
                     ClsImages.Stars[0].transform.GetChild(0).gameObject.SetActive(true);
                     ClsImages.Stars[1].transform.GetChild(0).gameObject.SetActive(true);
-                    StartCoroutine(StartSound(new int [2]));
                     ClsImages.Stars[0].sprite = ClsImages.img_ShineSpriteStars;
                     ClsImages.Stars[1].sprite = ClsImages.img_ShineSpriteStars;
                     Animator AnimateStar = ClsImages.Stars[i].GetComponent<Animator>();
@@ -347,9 +348,9 @@ public class UiManager : GenericSingleton<UiManager>
                     ClsImages.img_Cup.enabled = true;
                 }
                 ClsImages.img_Cup.sprite = ClsImages.Sprite_LossCup;
+                StartCoroutine(StartSound(new int[1]));
                 for (int i = 0; i < ClsImages.Stars.Length; i++)
                 {
-                    StartCoroutine(StartSound(new int[1]));
                     ClsImages.Stars[0].transform.GetChild(0).gameObject.SetActive(true);
                     ClsImages.Stars[0].sprite = ClsImages.img_ShineSpriteStars;
                     Animator AnimateStar = ClsImages.Stars[i].GetComponent<Animator>();

@@ -57,6 +57,10 @@ public class BezierTests
         Near(new Vector3(7, 0, 0), spline.points[6]);
         Near(new Vector3(1, 0, 1), spline.GetPoint(0));
         Near(new Vector3(1, 0, 0), spline.GetDirection(0.5f));
-        Near(new Vector3(4, 0, 1), spline.GetPoint(1));
+        // The added curve is sampled over the second half of t.
+        spline.points[5] = new Vector3(6, 3, 0);
+        Near(new Vector3(4, 0, 1), spline.GetPoint(0.5f));
+        Near(new Vector3(7, 0, 1), spline.GetPoint(1));
+        Near(new Vector3(3, -9, 0), spline.GetVelocity(1));
     }
 }

@@ -209,8 +209,8 @@ public class MenuTests : HostTest
         // Left at 1 by the results' continue button just before the main menu loads.
         Saved(("ClickBtnContinue", 1));
         ToMainMenu();
-        // The garage-return check after it shows the main menu again; the missions sit above it.
-        Assert.True(Shown("pnl_CareerMode") && Shown("pnl_MainManu"));
+        Assert.True(Shown("pnl_CareerMode"));
+        Assert.False(Shown("pnl_MainManu") || Shown("GarageCar"));
         Assert.Equal("CareerMode", Find<UiManager>().CurrentSelectionMode.ToString());
         Assert.Equal(0, PlayerPrefs.GetInt("ClickBtnContinue"));
 

@@ -18,12 +18,31 @@ namespace Velnotia
 
         public Vector3 GetPoint(float t)
         {
-            return transform.TransformPoint(Bezier.GetPoint(points[0], points[1], points[2], points[3], t));
+            int i = FncCurveStart(ref t);
+            return transform.TransformPoint(Bezier.GetPoint(points[i], points[i + 1], points[i + 2], points[i + 3], t));
         }
 
         public Vector3 GetVelocity(float t)
         {
-            return transform.TransformPoint(Bezier.GetFirstDerivative(points[0], points[1], points[2], points[3], t)) - transform.position;
+            int i = FncCurveStart(ref t);
+            return transform.TransformPoint(Bezier.GetFirstDerivative(points[i], points[i + 1], points[i + 2], points[i + 3], t)) - transform.position;
+        }
+
+        /// <summary>
+        /// Turns t over the whole spline (0 to 1) into the index of the first point of the curve it
+        /// falls on and t within that curve. Example: with 2 curves, t = 0.75 gives index 3 and 0.5.
+        /// </summary>
+        int FncCurveStart(ref float t)
+        {
+            if (t >= 1f)
+            {
+                t = 1f;
+                return points.Length - 4;
+            }
+            t = Mathf.Clamp01(t) * CurveCount;
+            int i = (int)t;
+            t -= i;
+            return i * 3;
         }
 
         public Vector3 GetDirection(float t)
