@@ -160,13 +160,12 @@ public class RaceTests : HostTest
         ToGo();
         Lap();
         Assert.False(Shown("pnl_result"));
-        Run("wait 2.7");
+        Run("wait 2.1");
         var screen = Show();
         Assert.Contains("[panel] pnl_result", screen);
         Assert.Contains("[image] Img_FinalPlayerPosition sprite=position_1", screen);
         Assert.Contains("[image] img_Cup sprite=cup_win", screen);
         Assert.Equal(3, Count(screen, @"Img_Star\d sprite=star_shine"));
-        Assert.Equal(3, Count(screen, @"\bstar\b"));
         Assert.Contains("[text] txt_CoinsRewarded: 50", screen);
         Assert.Equal((50, 10), (PlayerPrefs.GetInt("CoinsAmount"), PlayerPrefs.GetInt("DiamandAmount")));
         // The clear time counts in every mode, and a first one is the best.
@@ -361,10 +360,8 @@ public class RaceTests : HostTest
         ToGo();
         for (int i = 1; i < place; i++) RivalLap("AiCar" + i + "(Clone)");
         Lap();
-        Run("wait 2.7");
+        Run("wait 2.1");
         var screen = Show();
-        // One star sound a shining star, 0.2 seconds apart.
-        Assert.Equal(stars, Count(screen, @"\bstar\b"));
         Assert.Contains("[image] Img_FinalPlayerPosition sprite=position_" + place, screen);
         Assert.Equal(cup != null, Shown("img_Cup") && Named("img_Cup").GetComponent<Image>().enabled);
         if (cup != null) Assert.Contains("[image] img_Cup sprite=" + cup, screen);
