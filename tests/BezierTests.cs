@@ -2,7 +2,7 @@ using UnityEngine;
 using Velnotia;
 using Xunit;
 
-/// <summary>Job 29: the Bezier curve and spline.</summary>
+/// <summary>The Bezier curve and spline.</summary>
 public class BezierTests
 {
     static T Make<T>(Vector3 position) where T : Component

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The garage (jobs 9 to 15) played through the host: browse, buy, paint, upgrade, choose and
+/// The garage played through the host: browse, buy, paint, upgrade, choose and
 /// test-drive cars, free diamonds and the way back, and the rules they rest on.
 /// </summary>
 public class GarageTests : HostTest
@@ -34,7 +34,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job09_BrowseWrapsAndShowsNameLockAndPrice()
+    public void BrowseWrapsAndShowsNameLockAndPrice()
     {
         Boot();
         Run("wait 6", "click Btn_MainGarage");
@@ -59,7 +59,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job10_BuyCarWithDiamonds()
+    public void BuyCarWithDiamonds()
     {
         Garage(diamonds: 30);
         Run("click Btn_Next", "click Btn_CarUnlocked");
@@ -75,7 +75,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job11_PaintBuysColourWithCoinsAndSwapsBodyMesh()
+    public void PaintBuysColourWithCoinsAndSwapsBodyMesh()
     {
         Garage(coins: 500);
         Run("click Btn_ChooseColor", "click Btn_RedColorLock");
@@ -105,7 +105,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job12_UpgradeTiersShowBarsPipsAndNextPrice()
+    public void UpgradeTiersShowBarsPipsAndNextPrice()
     {
         Garage(coins: 1000);
         Run("click btn_Upgrade");
@@ -135,7 +135,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job13_EquipAndTestDrive()
+    public void EquipAndTestDrive()
     {
         Garage(owned: "Muscle");
         Run("click Btn_Next", "click Btn_Equip");
@@ -162,7 +162,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job14_FreeDiamondsAddThree()
+    public void FreeDiamondsAddThree()
     {
         Garage(diamonds: 5);
         Run("click Btn_FreeDiamonds");
@@ -171,7 +171,7 @@ public class GarageTests : HostTest
     }
 
     [Fact]
-    public void Job15_BackToMainMenu()
+    public void BackToMainMenu()
     {
         Boot();
         Run("wait 6", "click Btn_MainGarage", "click Back_Btn_GarageMainMenu", "wait 0.1");

@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main menu and loading scenes played through the host: jobs 1 to 8 and 16, the
-/// menu's scenery and pulsing UI (30), the reload button (31) and the career stage totals (32).</summary>
+/// <summary>The main menu and loading scenes played through the host, with the menu's scenery and
+/// pulsing UI, the reload button and the career stage totals.</summary>
 public class MenuTests : HostTest
 {
     /// <summary>Saves progress as an earlier session would have left it.</summary>

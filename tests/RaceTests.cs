@@ -7,10 +7,9 @@ using Velnotia.PositionSystem;
 using Xunit;
 
 /// <summary>
-/// The race played through the host (jobs 17 to 28, the track part of 30, and 33): set-up,
-/// countdown, checkpoints and laps, stuck-car resets, positions, results, the time-trial clock,
-/// pause, the lap-timing board, AI laps, props, the frame-rate label and the track scenery; then
-/// the rules they rest on.
+/// The race played through the host: set-up, countdown, checkpoints and laps, stuck-car resets,
+/// positions, results, the time-trial clock, pause, the lap-timing board, AI laps, props, the
+/// frame-rate label and the track scenery; then the rules they rest on.
 /// </summary>
 public class RaceTests : HostTest
 {
@@ -49,7 +48,7 @@ public class RaceTests : HostTest
     [Theory]
     [InlineData("Village", "SingleRace", 2, 3, "0 / 1")]
     [InlineData("PipeCity", "TimeTrail", 5, 0, "0 / 2")]
-    public void Job17_SetUpByTrackModeAndCar(string track, string mode, int car, int rivals, string laps)
+    public void SetUpByTrackModeAndCar(string track, string mode, int car, int rivals, string laps)
     {
         Race(track, mode, car);
         Assert.Equal(track + "(Clone)", Sc.ClsEnviroments.SelectedEnviroment.name);
@@ -75,7 +74,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job18_CountdownWithSoundsThenCarReleasedAndPanelsShown()
+    public void CountdownWithSoundsThenCarReleasedAndPanelsShown()
     {
         Race("RaceCity");
         Run("wait 2.1");
@@ -102,7 +101,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job19_CheckpointsInOrderWrongWayResetAndLapCounted()
+    public void CheckpointsInOrderWrongWayResetAndLapCounted()
     {
         Race("RaceCity");
         ToGo();
@@ -121,7 +120,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job20_StuckCarPutBackFromStartTriggerLiftedWheelsAndCorner()
+    public void StuckCarPutBackFromStartTriggerLiftedWheelsAndCorner()
     {
         Race("RaceCity");
         ToGo();
@@ -139,7 +138,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job21_LivePositionText()
+    public void LivePositionText()
     {
         Race("RaceCity");
         ToGo();
@@ -152,7 +151,7 @@ public class RaceTests : HostTest
     [Theory]
     [InlineData("SingleRace")]
     [InlineData("CareerMode")]
-    public void Job22_FirstPlaceResultsPerMode(string mode)
+    public void FirstPlaceResultsPerMode(string mode)
     {
         bool career = mode == "CareerMode";
         // PipeCity, after AirPlane, is already open.
@@ -178,7 +177,7 @@ public class RaceTests : HostTest
         Assert.False(Car.activeInHierarchy || Sc.ClsRcc_Data.RCC_Canvas.enabled);
         if (career)
         {
-            // Job 8: continue opens the career missions on the main menu.
+            // Continue opens the career missions on the main menu.
             Run("click Btn_CarrerContinue", "wait 2.1");
             Assert.Equal("MainMenu", Engine.ActiveScene.name);
             Assert.True(Shown("pnl_CareerMode"));
@@ -186,7 +185,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job23_TimeTrialClockAndResultTime()
+    public void TimeTrialClockAndResultTime()
     {
         Race("CircleDesert", "TimeTrail");
         ToGo();
@@ -201,7 +200,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job24_PauseResumeRestartAndMainMenu()
+    public void PauseResumeRestartAndMainMenu()
     {
         Race("AirPlane");
         ToGo();
@@ -232,7 +231,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job25_LapTimerShowsTimesLapsAndPositions()
+    public void LapTimerShowsTimesLapsAndPositions()
     {
         Race("RaceCity");
         ToGo();
@@ -245,7 +244,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job26_AiLapsCountedByWaypointsAndFinishPoint()
+    public void AiLapsCountedByWaypointsAndFinishPoint()
     {
         Race("RaceCity");
         ToGo();
@@ -259,7 +258,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job27_PropPushedAwayByPlayerCar()
+    public void PropPushedAwayByPlayerCar()
     {
         Race("RaceCity");
         ToGo();
@@ -272,7 +271,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job28_FrameRateLabel()
+    public void FrameRateLabel()
     {
         Race("RaceCity");
         Run("wait 1");
@@ -280,7 +279,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job30_HelicopterRotorSpinsOnTrack()
+    public void HelicopterRotorSpinsOnTrack()
     {
         Race("RaceCity");
         var rotor = Named("HeliRotor").transform;
@@ -290,7 +289,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job33_PositionLabelSprite()
+    public void PositionLabelSprite()
     {
         Race("RaceCity");
         ToGo();
