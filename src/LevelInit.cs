@@ -39,7 +39,7 @@ public class LevelInit : MonoBehaviour
     void Awake()
     {
         // Keeps the screen awake during play, where there is no touch input for long periods.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
     }
 
