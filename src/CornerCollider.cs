@@ -44,9 +44,7 @@ public class CornerCollider : GenericSingleton<CornerCollider>
                 if (GenericSingleton<SpawnHandler>.Instance.GetComponentInParent<CollidersHandler>().CurrentCollider != 0)
                 {
                     GenericSingleton<ScManager>.Instance.PlayerCarClone.transform.position = 
-                        new Vector3(GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.x, 
-                        GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.y, 
-                        GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.z);
+                        GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position;
                     GenericSingleton<ScManager>.Instance.PlayerCarClone.transform.rotation = GenericSingleton<SpawnHandler>.Instance.GetComponentInParent<CollidersHandler>().DetectColliders[GenericSingleton<SpawnHandler>.Instance.GetComponentInParent<CollidersHandler>().CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.rotation;
                 }
 
@@ -55,9 +53,7 @@ public class CornerCollider : GenericSingleton<CornerCollider>
                 if (GenericSingleton<SpawnHandler>.Instance.GetComponentInParent<CollidersHandler>().CurrentCollider == 0)
                 {
                     GenericSingleton<ScManager>.Instance.PlayerCarClone.transform.position = 
-                        new Vector3(GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.x, 
-                        GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.y, 
-                        GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.z);
+                        GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position;
                     GenericSingleton<ScManager>.Instance.PlayerCarClone.transform.rotation = GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.DetectColliders[GenericSingleton<SpawnHandler>.Instance._ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.rotation;
                 }
 
@@ -107,13 +103,13 @@ public class CornerCollider : GenericSingleton<CornerCollider>
 
         if (transform.localScale.x == transform.localScale.z)
         {
-            Gizmos.DrawWireCube(transform.position, new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z));
+            Gizmos.DrawWireCube(transform.position, transform.localScale);
         }
         if (transform.localScale.x != transform.localScale.z)
         {
             if (resetGizmos)
             {
-                Gizmos.DrawWireCube(transform.position, new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z));
+                Gizmos.DrawWireCube(transform.position, transform.localScale);
             }
             else
             {

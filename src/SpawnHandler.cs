@@ -44,10 +44,7 @@ public class SpawnHandler : GenericSingleton<SpawnHandler>
                 // current one, or to checkpoint zero at the start.
                 if (GetComponentInParent<CollidersHandler>().CurrentCollider != 0)
                 {
-                    ScManager.Instance.PlayerCarClone.transform.position = new Vector3(
-                    _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.x,
-                    _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.y,
-                    _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.z);
+                    ScManager.Instance.PlayerCarClone.transform.position = _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position;
 
                     ScManager.Instance.PlayerCarClone.transform.rotation =
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider - 1].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.rotation;
@@ -59,10 +56,7 @@ public class SpawnHandler : GenericSingleton<SpawnHandler>
 
                 if (GetComponentInParent<CollidersHandler>().CurrentCollider == 0)
                 {
-                    ScManager.Instance.PlayerCarClone.transform.position = new Vector3(
-                    _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.x,
-                    _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.y,
-                    _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position.z);
+                    ScManager.Instance.PlayerCarClone.transform.position = _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.position;
 
                     ScManager.Instance.PlayerCarClone.transform.rotation =
                     _ColliderHandlerScript.DetectColliders[_ColliderHandlerScript.CurrentCollider].GetComponent<SpawnHandler>().ClsObjectsData.SpawnPoint.rotation;
@@ -126,7 +120,7 @@ public class SpawnHandler : GenericSingleton<SpawnHandler>
         Gizmos.color = Color.blue;
         if (IsResetGizmos)
         {
-            Gizmos.DrawWireCube(transform.position, new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z));
+            Gizmos.DrawWireCube(transform.position, transform.localScale);
         }
         else
         {
