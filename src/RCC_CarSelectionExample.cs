@@ -316,7 +316,6 @@ public class RCC_CarSelectionExample : MonoBehaviour
     public void FncChangeCarColor(Button btn)
     {
         string selectedCar = _spawnedVehicles[selectedIndex].gameObject.GetComponent<CarName>().ECarNames.ToString();
-        _ClsButtons.ColorButtonHandler = null;
         _ClsButtons.ColorButtonHandler = btn.GetComponent<ColorButtonHandler>();
         if (PlayerPrefs.GetInt("CoinsAmount") >= btn.GetComponent<ColorButtonHandler>().UnLockAmount)
         {

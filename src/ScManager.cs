@@ -223,13 +223,13 @@ public class ScManager : GenericSingleton<ScManager>
             {
                 foreach (GameObject CarClone in SpawnAiCars)
                 {
-                    CarClone.gameObject.SetActive(false);
+                    CarClone.SetActive(false);
                 }
             }
         }
         if (!isPlayerCarActive)
         {
-            PlayerCarClone.gameObject.SetActive(false);
+            PlayerCarClone.SetActive(false);
         }
     }
 
@@ -459,7 +459,7 @@ public class ScManager : GenericSingleton<ScManager>
 
 
         ClsRcc_Data.RccCameraScript.playerCar = PlayerCarClone.GetComponent<RCC_CarControllerV3>();
-        myrigidbody = PlayerCarClone.gameObject.GetComponent<Rigidbody>();
+        myrigidbody = PlayerCarClone.GetComponent<Rigidbody>();
         myrigidbody.isKinematic = true;
     }
     void FncSelectEnviroment()
@@ -520,49 +520,49 @@ public class ScManager : GenericSingleton<ScManager>
             case EnumEnviromentName.AirPlane:
                 for (int i = 0; i < ClsGameObjects.AirPlaneAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.AirPlaneAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.AirPlaneAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;
             case EnumEnviromentName.RaceCity:
                 for (int i = 0; i < ClsGameObjects.CityAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.CityAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.CityAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;
             case EnumEnviromentName.RaceTrack:
                 for (int i = 0; i < ClsGameObjects.RaceTrackAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.RaceTrackAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.RaceTrackAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;
             case EnumEnviromentName.Village:
                 for (int i = 0; i < ClsGameObjects.VillageAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.VillageAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.VillageAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;
             case EnumEnviromentName.CircleDesert:
                 for (int i = 0; i < ClsGameObjects.DesertAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.DesertAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.DesertAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;
             case EnumEnviromentName.CircleTrack:
                 for (int i = 0; i < ClsGameObjects.CircleTrackAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.CircleTrackAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.CircleTrackAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;
             case EnumEnviromentName.PipeCity:
                 for (int i = 0; i < ClsGameObjects.PipeCityAiCars.Length; i++)
                 {
-                    GameObject CarClone = Instantiate(ClsGameObjects.PipeCityAiCars[i], ClsEnviroments.ListSpawnPoint[i].gameObject.transform.position, ClsEnviroments.ListSpawnPoint[i].gameObject.transform.rotation);
+                    GameObject CarClone = Instantiate(ClsGameObjects.PipeCityAiCars[i], ClsEnviroments.ListSpawnPoint[i].transform.position, ClsEnviroments.ListSpawnPoint[i].transform.rotation);
                     SpawnAiCars.Add(CarClone);
                 }
                 break;

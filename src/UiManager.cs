@@ -197,9 +197,9 @@ public class UiManager : GenericSingleton<UiManager>
     {
         // Only the direct children of the first child are switched off, and deeper panels keep
         // their own active flags.
-        for (int i = 0; i < transform.GetChild(0).transform.childCount; i++)
+        for (int i = 0; i < transform.GetChild(0).childCount; i++)
         {
-            transform.GetChild(0).transform.GetChild(i).gameObject.SetActive(false);
+            transform.GetChild(0).GetChild(i).gameObject.SetActive(false);
         }
     }
     // Audio listner Paused ============================================
@@ -530,7 +530,7 @@ public class UiManager : GenericSingleton<UiManager>
                 {
                   ClsPanles.pnl_MainManu.SetActive(false);
                 }
-                ClsPanles.pnl_ModeSelection.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                ClsPanles.pnl_ModeSelection.transform.GetChild(0).gameObject.SetActive(true);
                 // SelectionMode is saved as the enum name, and the results code compares against
                 // that same name.
                 PlayerPrefs.SetString("SelectionMode", CurrentSelectionMode.ToString());
@@ -556,7 +556,7 @@ public class UiManager : GenericSingleton<UiManager>
                 {
                     ClsPanles.pnl_MainManu.SetActive(false);
                 }
-                ClsPanles.pnl_ModeSelection.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                ClsPanles.pnl_ModeSelection.transform.GetChild(0).gameObject.SetActive(true);
                 PlayerPrefs.SetString("SelectionMode", CurrentSelectionMode.ToString());
                 break;
             case "Btn_SingleRace":
@@ -615,7 +615,7 @@ public class UiManager : GenericSingleton<UiManager>
                 }
                 FncMissionSelectionMode("SingleRace");
                 CurrentSelectionMode = ModeSelection.SingleRace;
-                    ClsPanles.pnl_ModeSelection.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                    ClsPanles.pnl_ModeSelection.transform.GetChild(0).gameObject.SetActive(true);
                 PlayerPrefs.SetString("SelectionMode", CurrentSelectionMode.ToString());
                 break;
             case "Btn_TimeTrail":
@@ -673,7 +673,7 @@ public class UiManager : GenericSingleton<UiManager>
                 }
                 FncMissionSelectionMode("TimeTrail");
                 CurrentSelectionMode = ModeSelection.TimeTrail;
-                ClsPanles.pnl_ModeSelection.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                ClsPanles.pnl_ModeSelection.transform.GetChild(0).gameObject.SetActive(true);
                 PlayerPrefs.SetString("SelectionMode", CurrentSelectionMode.ToString());
                 break;
             // Back  Buttons to Mode Selecion ========================================
@@ -741,7 +741,7 @@ public class UiManager : GenericSingleton<UiManager>
                 }
                 FncMissionSelectionMode("TimeTrail");
                 CurrentSelectionMode = ModeSelection.TimeTrail;
-                ClsPanles.pnl_ModeSelection.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                ClsPanles.pnl_ModeSelection.transform.GetChild(0).gameObject.SetActive(true);
                 PlayerPrefs.SetString("SelectionMode",CurrentSelectionMode.ToString());
                 break;
              case "Btn_StartRace":
@@ -894,7 +894,7 @@ public class UiManager : GenericSingleton<UiManager>
     // On click Enviroment selection scene button this event will start =================================
     public void FncGetEnviroment(Button Btn_Enviroment)
     {
-        ClsPanles.pnl_MissionSelection.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+        ClsPanles.pnl_MissionSelection.transform.GetChild(0).gameObject.SetActive(true);
         switch (Btn_Enviroment.name)
         {
             case "Btn_Village":

@@ -63,7 +63,6 @@ namespace UnityEngine
                 if (t != typeof(RectTransform) && t != typeof(Transform)) AddComponent(t);
         }
 
-        public GameObject gameObject => this;
         internal Engine.SceneData OwnerScene => transform.root.gameObject.owner;
         public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

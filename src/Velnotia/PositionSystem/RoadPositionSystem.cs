@@ -58,16 +58,16 @@ namespace Velnotia.PositionSystem
             for (int i = 1; i < roadPoints.Length - 1; i++)
             {
                 GameObject go = GameObject.Instantiate(colliderPrefab);
-                go.transform.position = roadPoints[i].transform.position;
-                Vector3 forwardVector = roadPoints[i + 1].transform.position - roadPoints[i].transform.position;
-                Vector3 rightVectorToPointPrevoiusRoadPoint = roadPoints[i - 1].transform.position - roadPoints[i].transform.position;
+                go.transform.position = roadPoints[i].position;
+                Vector3 forwardVector = roadPoints[i + 1].position - roadPoints[i].position;
+                Vector3 rightVectorToPointPrevoiusRoadPoint = roadPoints[i - 1].position - roadPoints[i].position;
                 go.transform.right = forwardVector;
                 float angle = Vector3.Angle(forwardVector, rightVectorToPointPrevoiusRoadPoint);
                 Vector3 euleration = go.transform.rotation.eulerAngles;
                 euleration.y -= angle / 2;
                 // The final orientation is the checkpoint's own rotation, so each RoadWall's
                 // forward follows how that checkpoint is rotated in the scene.
-                go.transform.rotation = roadPoints[i].transform.rotation;
+                go.transform.rotation = roadPoints[i].rotation;
 
                 RoadWall wall = go.GetComponent<RoadWall>();
                 // Wall index i is 1-based, matching the checkpoint's place in roadPoints.
