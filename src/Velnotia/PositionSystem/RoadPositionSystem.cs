@@ -25,7 +25,7 @@ namespace Velnotia.PositionSystem
         public Sprite[] positionLabels;
 
         private string[] positions;
-        private float explosionRadius = 0.5f;
+        private float checkPointGizmoRadius = 0.5f;
         public Transform[] roadPoints;
 
         void Start()
@@ -117,7 +117,7 @@ namespace Velnotia.PositionSystem
                 for (int i = 0; i < checkPoints.Length; i++)
                 {
                     Gizmos.color = Color.white;
-                    Gizmos.DrawWireSphere(checkPoints[i].transform.position, explosionRadius);
+                    Gizmos.DrawWireSphere(checkPoints[i].transform.position, checkPointGizmoRadius);
                     // In the editor, names not ending in a digit get their 1-based index, e.g.
                     // "Point" at index 2 becomes "Point3".
                     char m = checkPoints[i].name[checkPoints[i].name.Length - 1];
